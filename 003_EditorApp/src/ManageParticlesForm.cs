@@ -1,0 +1,510 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+using System.Xml;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content.Pipeline.Serialization.Intermediate;
+using Microsoft.Xna.Framework.Graphics;
+using ParadigmCommon;
+using ParadigmEngine;
+using ParadigmEngine.ParticleSystem;
+
+namespace Paradigm
+{
+    public partial class ManageParticlesForm : Form, IXnaGraphicsForm
+    {
+        #region Fields
+        public GraphicsDevice GraphicsDevice { get { return xnaPreview.GraphicsDevice; } }
+        private MainForm mainForm;
+        private ParticleManager particleManager;
+        private ParticleEmitter selectedParticleEmitter;
+        private System.Windows.Forms.ImageList imageList = new System.Windows.Forms.ImageList();
+        private TreeNode selectedNode;
+        private System.Diagnostics.Stopwatch timer;
+        private TimeSpan lastUpdate;
+        private SpriteBatch spriteBatch;
+        private static ManageParticlesForm formInstance = null;
+        #endregion
+
+        #region Constructors/Destructors
+        /// <summary>
+        /// Private constructor b/c this is a singleton
+        /// </summary>
+        private ManageParticlesForm(MainForm MainForm)
+        {
+            InitializeComponent();
+            this.mainForm = MainForm;
+            this.xnaPreview.OnInitialize += new EventHandler(xnaPreview_OnInitialize);
+            this.xnaPreview.OnDraw += new EventHandler(xnaPreview_OnDraw);
+            this.particlesTree.AfterSelect += new TreeViewEventHandler(particlesTree_AfterSelect);
+            this.particlesTree.MouseUp += new MouseEventHandler(particlesTree_MouseUp);
+            this.FormClosed += new FormClosedEventHandler(ManageParticlesForm_FormClosed);
+            EventHandler eh = delegate { xnaPreview.Invalidate(); };
+            Application.Idle += eh;
+
+            imageList.Images.Add(System.Drawing.Image.FromFile(FileHelper.GetAssemblyDirectory() + "/content/folder.png"));
+            imageList.Images.Add(System.Drawing.Image.FromFile(FileHelper.GetAssemblyDirectory() + "/content/entity.png"));
+            particlesTree.ImageList = imageList;          
+            timer = new System.Diagnostics.Stopwatch();
+            lastUpdate = new TimeSpan();
+            timer.Start();
+            
+        }
+        #endregion
+
+        #region Public Methods
+        /// <summary>
+        /// Method that handles form cleanup.
+        /// </summary>
+        public void ManageParticlesForm_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            formInstance = null;
+        }
+        #endregion
+
+        #region Private Methods
+        /// <summary>
+        /// Event handler to show context menus
+        /// </summary>
+        private void particlesTree_MouseUp(object sender, MouseEventArgs e)
+        {
+            if (e.Button == MouseButtons.Right)
+            {
+                System.Drawing.Point pt = new System.Drawing.Point(e.X, e.Y);
+                TreeNode tn = particlesTree.GetNodeAt(pt);
+                particlesTree.SelectedNode = tn;
+
+                if (tn != null)
+                {
+                    switch (Convert.ToString(tn.Tag))
+                    {
+                        case "main":
+                            masterNodeCMenu.Show(particlesTree, pt);
+                            break;
+                        case "Group":
+                            groupNodeCMenu.Show(particlesTree, pt);
+                            break;
+                        case "Particle":
+                            particleNodeCMenu.Show(particlesTree, pt);
+                            break;
+                        default:
+                            break;
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Event handler
+        /// </summary>
+        private void particlesTree_AfterSelect(object sender, TreeViewEventArgs e)
+        {           
+            selectedNode = particlesTree.SelectedNode;
+
+            if (selectedParticleEmitter != null)
+                if (selectedNode.Text == selectedParticleEmitter.ParticleDesc.Name) return;
+
+            if (selectedNode.ImageIndex == 1)
+            {
+                String resourcePath = FileHelper.GetAssemblyDirectory() + "\\" + selectedNode.FullPath + ".xml";
+                resourcePath = resourcePath.Replace("/", "\\");
+                String actualName;
+                MapParticleDesc particleDesc = MainForm.ContentManager.LoadContent<MapParticleDesc>(resourcePath, null, null, out actualName, false, true);
+                selectedParticleEmitter = new ParticleEmitter(this.particleManager, Vector2.Zero, particleDesc);                           
+                selectedParticleEmitter.ResourcePath = selectedNode.FullPath.Remove(0,particlesTree.Nodes[0].Text.Length+1);
+
+                mainForm.SelectedEmitter = new ParticleEmitter(mainForm.ParticleManager, Vector2.Zero, particleDesc);
+                mainForm.SelectedEmitter.ResourcePath = selectedNode.FullPath.Remove(0, particlesTree.Nodes[0].Text.Length + 1);
+            }
+            
+        }
+
+        /// <summary>
+        /// Init
+        /// </summary>
+        private void ManageParticlesForm_Load(object sender, EventArgs e)
+        {
+            InitializeTree();
+        }
+
+        /// <summary>
+        /// Sets up the tree view
+        /// </summary>
+        private void InitializeTree()
+        {
+            particlesTree.Nodes.Clear();
+            
+            String path = FileHelper.GetAssemblyDirectory() + "/Particles";
+            TreeNode parentNode = new TreeNode();
+            parentNode.Name = "mainParentNode";
+            parentNode.Text = "Particles";
+            parentNode.ImageIndex = 0;
+            parentNode.Tag = "main";
+            parentNode.ContextMenuStrip = masterNodeCMenu;
+            particlesTree.Nodes.Add(parentNode);
+            PopulateTree(path, parentNode);
+            parentNode.ExpandAll();
+        }
+
+        /// <summary>
+        /// Iterates through the particles content directory and builds the tree structure.
+        /// </summary>
+        /// <param name="dir"></param>
+        /// <param name="node"></param>
+        private void PopulateTree(string dir, TreeNode node)
+        {
+            DirectoryInfo directory = new DirectoryInfo(dir);
+
+            foreach (DirectoryInfo subdir in directory.GetDirectories())
+            {
+                TreeNode childNode = new TreeNode(subdir.Name);
+                childNode.ImageIndex = 0;
+                childNode.SelectedImageIndex = 0;
+                childNode.Tag = "Group";
+                PopulateTree(subdir.FullName, childNode);
+                node.Nodes.Add(childNode);
+
+            }
+            foreach (FileInfo file in directory.GetFiles())
+            {
+                if (Path.GetExtension(file.Name).ToLower() == ".xml")
+                {
+                    TreeNode childNode = new TreeNode(Path.GetFileNameWithoutExtension(file.Name));
+                    childNode.ImageIndex = 1;
+                    childNode.SelectedImageIndex = 1;
+                    childNode.Tag = "Particle";
+                    node.Nodes.Add(childNode);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Takes the desc and serializes it.
+        /// </summary>
+        /// <param name="particleInfo">The particle to serialize.</param>
+        /// <param name="node">The node of the group that holds the particle.</param>
+        private void SerializeParticle(MapParticleDesc particleInfo, TreeNode node)
+        {
+            string file = FileHelper.GetAssemblyDirectory() + "\\" + node.FullPath + "\\" + particleInfo.Name + ".xml";
+
+            XmlWriterSettings settings = new XmlWriterSettings();
+            settings.Indent = true;
+
+            XmlWriter writer = XmlWriter.Create(file, settings);
+            try
+            {
+                IntermediateSerializer.Serialize<MapParticleDesc>(writer, particleInfo, null);
+            }
+            finally
+            {
+                writer.Close();
+            }
+            
+            MainForm.ContentManager.UpdateCache<MapParticleDesc>(file, particleInfo);
+        }
+
+        /// <summary>
+        /// Inititalize the rendering system.
+        /// </summary>
+        private void xnaPreview_OnInitialize(object sender, EventArgs e)
+        {
+            spriteBatch = new SpriteBatch(GraphicsDevice);
+            particleManager = new ParticleManager(spriteBatch);
+            
+        }
+
+        /// <summary>
+        /// Draw.
+        /// </summary>
+        private void xnaPreview_OnDraw(object sender, EventArgs e)
+        {           
+            TimeSpan elapsed = this.timer.Elapsed;
+            TimeSpan updateSpan = elapsed - this.lastUpdate;
+
+            GameTime gameTime = new GameTime(elapsed, updateSpan, elapsed, updateSpan);
+
+            float elapsedTime = (float)gameTime.ElapsedGameTime.TotalSeconds;
+
+            this.Render(gameTime);
+
+            particleManager.UpdateParticles(elapsedTime);
+
+            this.lastUpdate = elapsed;
+        }
+
+        /// <summary>
+        /// Render the preview display.
+        /// </summary>
+        private void Render(GameTime gameTime)
+        {            
+            this.xnaPreview.GraphicsDevice.Clear(Color.CornflowerBlue);
+            
+            if (this.selectedParticleEmitter != null)
+            {
+                Vector2 pos = new Vector2(xnaPreview.Width / 2, xnaPreview.Height / 2);
+                this.selectedParticleEmitter.WorldPosition = pos;
+                this.selectedParticleEmitter.CreateParticles();
+                
+                particleManager.DrawParticles(mainForm.ParticleTexture);
+            }
+        }
+
+        /// <summary>
+        /// Adds a particle to the hierarchy.
+        /// </summary>
+        private void AddParticle()
+        {
+            if (selectedNode == null || selectedNode.ImageIndex > 0)
+            {
+                MessageBox.Show("You must select a group node from the list before adding another!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            else
+            {
+                NewParticle particle = NewParticle.CreateInstance();
+                if (particle != null)
+                {
+                    particle.TopMost = true;
+                    particle.ShowDialog();
+                    if (particle.DialogResult == DialogResult.OK)
+                    {
+                        MapParticleDesc p = new MapParticleDesc();
+                        try
+                        {
+                            p.Name = particle.ParticleName;
+                            p.TrajectoryMin = particle.TrajectoryMinValues;
+                            p.TrajectoryMax = particle.TrajectoryMaxValues;
+                            p.Type = particle.Type;
+                            p.SizeRange = particle.SizeRange;
+                            string fname = FileHelper.GetAssemblyDirectory() + "\\" + selectedNode.FullPath + "\\" + p.Name + ".xml";
+
+                            if (File.Exists(fname))
+                            {
+                                DialogResult dres = MessageBox.Show("A particle already exists in this group with the name " + p.Name + ".  Would you like to overwrite it?",
+                                    "Confirm overwrite", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                                if (dres == DialogResult.No)
+                                    return;
+                            }
+
+                            SerializeParticle(p, selectedNode);
+                            particle.Close();
+                            InitializeTree();
+                            particlesTree.ExpandAll();
+                        }
+                        catch (Exception ex)
+                        {
+                            MessageBox.Show(ex.Message);
+                        }
+
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Edits the selected particle.
+        /// </summary>
+        private void EditParticle()
+        {
+            if (selectedParticleEmitter == null || selectedNode.ImageIndex == 0)
+            {
+                MessageBox.Show("You must select an entity node from the list to edit!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            else
+            {
+                NewParticle particle = new NewParticle(selectedParticleEmitter);
+                particle.TopMost = true;
+                particle.ShowDialog();
+                if (particle.DialogResult == DialogResult.OK)
+                {
+                    MapParticleDesc p = new MapParticleDesc();
+                    try
+                    {
+                        p.Name = particle.ParticleName;
+                        p.TrajectoryMin = particle.TrajectoryMinValues;
+                        p.TrajectoryMax = particle.TrajectoryMaxValues;
+                        p.Type = particle.Type;
+                        p.SizeRange = particle.SizeRange;
+                        string fname = FileHelper.GetAssemblyDirectory() + "\\" + selectedNode.FullPath + "\\" + p.Name + ".xml";
+                        if (File.Exists(fname))
+                        {
+                            DialogResult dres = MessageBox.Show("A particle already exists in this group with the name " + p.Name + ".  Would you like to overwrite it?",
+                                "Confirm overwrite", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                            if (dres == DialogResult.No)
+                                return;
+                        }
+                        SerializeParticle(p, selectedNode.Parent);
+
+                        this.selectedParticleEmitter = new ParticleEmitter(this.particleManager, Vector2.Zero, p);  
+                        
+                        selectedParticleEmitter.ResourcePath = selectedNode.FullPath.Remove(0, particlesTree.Nodes[0].Text.Length + 1);
+                        this.mainForm.SelectedEmitter = new ParticleEmitter(this.mainForm.ParticleManager, Vector2.Zero, p);
+                        this.mainForm.SelectedEmitter.ResourcePath = selectedNode.FullPath.Remove(0, particlesTree.Nodes[0].Text.Length + 1);
+                        this.mainForm.UpdateParticleLayer(p);
+
+                        InitializeTree();
+                        particlesTree.ExpandAll();
+
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show(ex.Message);
+                    }
+
+                }
+            }
+        }
+
+        /// <summary>
+        /// Adds a group to the hierarchy.
+        /// </summary>
+        private void AddGroup()
+        {
+            NewGroup group = new NewGroup();
+
+            group.TopMost = true;
+            group.ShowDialog();
+            if (group.DialogResult == DialogResult.OK)
+            {
+                try
+                {
+                    string assemblyFolder = FileHelper.GetAssemblyDirectory();
+                    string particleDirectory = assemblyFolder + "/" + selectedNode.FullPath;
+                    string fullPath = particleDirectory + "/" + group.GroupName;
+                    System.IO.Directory.CreateDirectory(fullPath);
+                    InitializeTree();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
+            }
+        }
+        /// <summary>
+        /// Edits a group in the hierarchy.
+        /// </summary>
+        private void EditGroup()
+        {
+            NewGroup group = new NewGroup();
+
+            group.TopMost = true;
+            group.ShowDialog();
+            if (group.DialogResult == DialogResult.OK)
+            {
+                try
+                {
+                    string assemblyFolder = FileHelper.GetAssemblyDirectory();
+                    string particleDirectory = assemblyFolder + "/" + selectedNode.FullPath;
+                    string newPath = assemblyFolder + "/" + group.GroupName;
+
+                    System.IO.Directory.Move(particleDirectory, newPath);
+                    InitializeTree();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                }
+            }
+        }
+
+        /// <summary>
+        /// Deletes a particle or group from the hierarchy.
+        /// </summary>
+        private void DeleteParticleOrGroup()
+        {
+            if (particlesTree.SelectedNode == null)
+            {
+                MessageBox.Show("You must select a node from the list to delete!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            else if ((particlesTree.SelectedNode.Tag as string) == "main")
+            {
+                MessageBox.Show("You cannot delete the root node.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+            else
+            {
+                if (particlesTree.SelectedNode.Nodes.Count > 0)
+                {
+                    DialogResult dr = MessageBox.Show("The selected node is a parent node.  If it is removed, all child nodes will be removed as well.  Continue?",
+                        "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
+
+                    if (dr == DialogResult.Cancel) return;
+                }
+                string fname = FileHelper.GetAssemblyDirectory() + "\\" + selectedNode.FullPath;
+                if (selectedNode.ImageIndex == 0)
+                    System.IO.Directory.Delete(fname, true);
+                if (selectedNode.ImageIndex > 0)
+                {
+                    System.IO.File.Delete(fname + ".xml");
+                }
+                InitializeTree();
+            }
+        }
+
+        /// <summary>
+        /// Handle context menu clicks.
+        /// </summary>
+        private void groupCmAddGroupToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            AddGroup();
+        }
+        /// <summary>
+        /// Handle context menu clicks.
+        /// </summary>
+        private void groupCmAddEntityToolStripMenuItem_Click(object sender, EventArgs e)
+
+        {
+            AddParticle();
+        }
+        /// <summary>
+        /// Handle context menu clicks.
+        /// </summary>
+        private void groupCmDeleteToolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+            DeleteParticleOrGroup();
+        }
+        /// <summary>
+        /// Handle context menu clicks.
+        /// </summary>
+        private void entityCmEditToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            EditParticle();
+        }
+        /// <summary>
+        /// Handle context menu clicks.
+        /// </summary>
+        private void entityCmDeleteToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            DeleteParticleOrGroup();
+        }
+        /// <summary>
+        /// Handle context menu clicks.
+        /// </summary>
+        private void masterAddGroupToolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+            AddGroup();
+        }
+        /// <summary>
+        /// Handle context menu clicks.
+        /// </summary>
+        private void masterAddEntityToolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+            AddParticle();
+        }
+        #endregion
+
+        /// <summary>
+        /// Creates a form instance.
+        /// </summary>
+        /// <param name="mainForm">The main parent form.</param>
+        /// <returns>A form instance if it doesn't exist yet or null if one does.</returns>
+        public static ManageParticlesForm CreateInstance(MainForm mainForm)
+        {
+            if (formInstance == null)
+            {
+                formInstance = new ManageParticlesForm(mainForm);
+                return formInstance;
+            }
+
+            return null;
+        }
+    }
+}

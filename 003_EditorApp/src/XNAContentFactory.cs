@@ -1,0 +1,9 @@
+using Microsoft.Xna.Framework.Graphics;
+
+namespace Paradigm
+{
+    public interface IXnaGraphicsForm
+    {
+        GraphicsDevice GraphicsDevice { get; }
+    }
+}

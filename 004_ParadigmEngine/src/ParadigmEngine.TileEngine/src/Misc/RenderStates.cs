@@ -1,0 +1,11 @@
+using Microsoft.Xna.Framework.Graphics;
+using Microsoft.Xna.Framework;
+
+namespace ParadigmEngine
+{
+    enum BlendMode : int
+    {
+        AlphaBlend,
+        Additive,
+    }
+}
