@@ -99,6 +99,7 @@ private void InitializeComponent()
 				| global::System.Windows.Forms.AnchorStyles.Right)));
     this.particlesTree.Location = new global::System.Drawing.Point(3, 25);
     this.particlesTree.Name = "particlesTree";
+    this.particlesTree.PathSeparator = "/";
     this.particlesTree.Size = new global::System.Drawing.Size(273, 220);
     this.particlesTree.TabIndex = 9;
     // 

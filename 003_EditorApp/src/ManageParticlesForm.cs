@@ -18,7 +18,6 @@ namespace Paradigm
         private MainForm mainForm;
         private ParticleManager particleManager;
         private ParticleEmitter selectedParticleEmitter;
-        private System.Windows.Forms.ImageList imageList = new System.Windows.Forms.ImageList();
         private TreeNode selectedNode;
         private System.Diagnostics.Stopwatch timer;
         private TimeSpan lastUpdate;
@@ -42,9 +41,6 @@ namespace Paradigm
             EventHandler eh = delegate { xnaPreview.Invalidate(); };
             Application.Idle += eh;
 
-            imageList.Images.Add(System.Drawing.Image.FromFile(FileHelper.GetAssemblyDirectory() + "/content/folder.png"));
-            imageList.Images.Add(System.Drawing.Image.FromFile(FileHelper.GetAssemblyDirectory() + "/content/entity.png"));
-            particlesTree.ImageList = imageList;          
             timer = new System.Diagnostics.Stopwatch();
             lastUpdate = new TimeSpan();
             timer.Start();
@@ -68,30 +64,7 @@ namespace Paradigm
         /// </summary>
         private void particlesTree_MouseUp(object sender, MouseEventArgs e)
         {
-            if (e.Button == MouseButtons.Right)
-            {
-                System.Drawing.Point pt = new System.Drawing.Point(e.X, e.Y);
-                TreeNode tn = particlesTree.GetNodeAt(pt);
-                particlesTree.SelectedNode = tn;
-
-                if (tn != null)
-                {
-                    switch (Convert.ToString(tn.Tag))
-                    {
-                        case "main":
-                            masterNodeCMenu.Show(particlesTree, pt);
-                            break;
-                        case "Group":
-                            groupNodeCMenu.Show(particlesTree, pt);
-                            break;
-                        case "Particle":
-                            particleNodeCMenu.Show(particlesTree, pt);
-                            break;
-                        default:
-                            break;
-                    }
-                }
-            }
+            ResourceTree.ShowContextMenu(particlesTree, e, masterNodeCMenu, groupNodeCMenu, particleNodeCMenu);
         }
 
         /// <summary>
@@ -106,8 +79,7 @@ namespace Paradigm
 
             if (selectedNode.ImageIndex == 1)
             {
-                String resourcePath = FileHelper.GetAssemblyDirectory() + "\\" + selectedNode.FullPath + ".xml";
-                resourcePath = resourcePath.Replace("/", "\\");
+                String resourcePath = FileHelper.GetAssemblyDirectory() + "/" + selectedNode.FullPath + ".xml";
                 String actualName;
                 MapParticleDesc particleDesc = MainForm.ContentManager.LoadContent<MapParticleDesc>(resourcePath, null, null, out actualName, false, true);
                 selectedParticleEmitter = new ParticleEmitter(this.particleManager, Vector2.Zero, particleDesc);                           
@@ -132,50 +104,7 @@ namespace Paradigm
         /// </summary>
         private void InitializeTree()
         {
-            particlesTree.Nodes.Clear();
-            
-            String path = FileHelper.GetAssemblyDirectory() + "/Particles";
-            TreeNode parentNode = new TreeNode();
-            parentNode.Name = "mainParentNode";
-            parentNode.Text = "Particles";
-            parentNode.ImageIndex = 0;
-            parentNode.Tag = "main";
-            parentNode.ContextMenuStrip = masterNodeCMenu;
-            particlesTree.Nodes.Add(parentNode);
-            PopulateTree(path, parentNode);
-            parentNode.ExpandAll();
-        }
-
-        /// <summary>
-        /// Iterates through the particles content directory and builds the tree structure.
-        /// </summary>
-        /// <param name="dir"></param>
-        /// <param name="node"></param>
-        private void PopulateTree(string dir, TreeNode node)
-        {
-            DirectoryInfo directory = new DirectoryInfo(dir);
-
-            foreach (DirectoryInfo subdir in directory.GetDirectories())
-            {
-                TreeNode childNode = new TreeNode(subdir.Name);
-                childNode.ImageIndex = 0;
-                childNode.SelectedImageIndex = 0;
-                childNode.Tag = "Group";
-                PopulateTree(subdir.FullName, childNode);
-                node.Nodes.Add(childNode);
-
-            }
-            foreach (FileInfo file in directory.GetFiles())
-            {
-                if (Path.GetExtension(file.Name).ToLower() == ".xml")
-                {
-                    TreeNode childNode = new TreeNode(Path.GetFileNameWithoutExtension(file.Name));
-                    childNode.ImageIndex = 1;
-                    childNode.SelectedImageIndex = 1;
-                    childNode.Tag = "Particle";
-                    node.Nodes.Add(childNode);
-                }
-            }
+            ResourceTree.Initialize(particlesTree, "Particles");
         }
 
         /// <summary>
@@ -185,22 +114,7 @@ namespace Paradigm
         /// <param name="node">The node of the group that holds the particle.</param>
         private void SerializeParticle(MapParticleDesc particleInfo, TreeNode node)
         {
-            string file = FileHelper.GetAssemblyDirectory() + "\\" + node.FullPath + "\\" + particleInfo.Name + ".xml";
-
-            XmlWriterSettings settings = new XmlWriterSettings();
-            settings.Indent = true;
-
-            XmlWriter writer = XmlWriter.Create(file, settings);
-            try
-            {
-                IntermediateSerializer.Serialize<MapParticleDesc>(writer, particleInfo, null);
-            }
-            finally
-            {
-                writer.Close();
-            }
-            
-            MainForm.ContentManager.UpdateCache<MapParticleDesc>(file, particleInfo);
+            ResourceTree.Serialize(particleInfo, FileHelper.GetAssemblyDirectory() + "/" + node.FullPath + "/" + particleInfo.Name + ".xml");
         }
 
         /// <summary>
@@ -275,15 +189,10 @@ namespace Paradigm
                             p.TrajectoryMax = particle.TrajectoryMaxValues;
                             p.Type = particle.Type;
                             p.SizeRange = particle.SizeRange;
-                            string fname = FileHelper.GetAssemblyDirectory() + "\\" + selectedNode.FullPath + "\\" + p.Name + ".xml";
+                            string fname = FileHelper.GetAssemblyDirectory() + "/" + selectedNode.FullPath + "/" + p.Name + ".xml";
 
-                            if (File.Exists(fname))
-                            {
-                                DialogResult dres = MessageBox.Show("A particle already exists in this group with the name " + p.Name + ".  Would you like to overwrite it?",
-                                    "Confirm overwrite", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                                if (dres == DialogResult.No)
-                                    return;
-                            }
+                            if (!ResourceTree.ConfirmOverwrite(fname, p.Name))
+                                return;
 
                             SerializeParticle(p, selectedNode);
                             particle.Close();
@@ -324,14 +233,9 @@ namespace Paradigm
                         p.TrajectoryMax = particle.TrajectoryMaxValues;
                         p.Type = particle.Type;
                         p.SizeRange = particle.SizeRange;
-                        string fname = FileHelper.GetAssemblyDirectory() + "\\" + selectedNode.FullPath + "\\" + p.Name + ".xml";
-                        if (File.Exists(fname))
-                        {
-                            DialogResult dres = MessageBox.Show("A particle already exists in this group with the name " + p.Name + ".  Would you like to overwrite it?",
-                                "Confirm overwrite", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                            if (dres == DialogResult.No)
-                                return;
-                        }
+                        string fname = FileHelper.GetAssemblyDirectory() + "/" + selectedNode.FullPath + "/" + p.Name + ".xml";
+                        if (!ResourceTree.ConfirmOverwrite(fname, p.Name))
+                            return;
                         SerializeParticle(p, selectedNode.Parent);
 
                         this.selectedParticleEmitter = new ParticleEmitter(this.particleManager, Vector2.Zero, p);  
@@ -354,31 +258,6 @@ namespace Paradigm
             }
         }
 
-        /// <summary>
-        /// Adds a group to the hierarchy.
-        /// </summary>
-        private void AddGroup()
-        {
-            NewGroup group = new NewGroup();
-
-            group.TopMost = true;
-            group.ShowDialog();
-            if (group.DialogResult == DialogResult.OK)
-            {
-                try
-                {
-                    string assemblyFolder = FileHelper.GetAssemblyDirectory();
-                    string particleDirectory = assemblyFolder + "/" + selectedNode.FullPath;
-                    string fullPath = particleDirectory + "/" + group.GroupName;
-                    System.IO.Directory.CreateDirectory(fullPath);
-                    InitializeTree();
-                }
-                catch (Exception ex)
-                {
-                    MessageBox.Show(ex.Message);
-                }
-            }
-        }
         /// <summary>
         /// Edits a group in the hierarchy.
         /// </summary>
@@ -407,44 +286,11 @@ namespace Paradigm
         }
 
         /// <summary>
-        /// Deletes a particle or group from the hierarchy.
-        /// </summary>
-        private void DeleteParticleOrGroup()
-        {
-            if (particlesTree.SelectedNode == null)
-            {
-                MessageBox.Show("You must select a node from the list to delete!", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            }
-            else if ((particlesTree.SelectedNode.Tag as string) == "main")
-            {
-                MessageBox.Show("You cannot delete the root node.", "Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            }
-            else
-            {
-                if (particlesTree.SelectedNode.Nodes.Count > 0)
-                {
-                    DialogResult dr = MessageBox.Show("The selected node is a parent node.  If it is removed, all child nodes will be removed as well.  Continue?",
-                        "Warning", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning);
-
-                    if (dr == DialogResult.Cancel) return;
-                }
-                string fname = FileHelper.GetAssemblyDirectory() + "\\" + selectedNode.FullPath;
-                if (selectedNode.ImageIndex == 0)
-                    System.IO.Directory.Delete(fname, true);
-                if (selectedNode.ImageIndex > 0)
-                {
-                    System.IO.File.Delete(fname + ".xml");
-                }
-                InitializeTree();
-            }
-        }
-
-        /// <summary>
         /// Handle context menu clicks.
         /// </summary>
         private void groupCmAddGroupToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            AddGroup();
+            ResourceTree.AddGroup(particlesTree);
         }
         /// <summary>
         /// Handle context menu clicks.
@@ -459,7 +305,7 @@ namespace Paradigm
         /// </summary>
         private void groupCmDeleteToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            DeleteParticleOrGroup();
+            ResourceTree.Delete(particlesTree);
         }
         /// <summary>
         /// Handle context menu clicks.
@@ -473,14 +319,14 @@ namespace Paradigm
         /// </summary>
         private void entityCmDeleteToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            DeleteParticleOrGroup();
+            ResourceTree.Delete(particlesTree);
         }
         /// <summary>
         /// Handle context menu clicks.
         /// </summary>
         private void masterAddGroupToolStripMenuItem1_Click(object sender, EventArgs e)
         {
-            AddGroup();
+            ResourceTree.AddGroup(particlesTree);
         }
         /// <summary>
         /// Handle context menu clicks.

@@ -4,7 +4,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using ParadigmEngine.TileEngine;
 using ParadigmEngine.ParticleSystem;
-using ParadigmEngine.EventHandlers;
 
 namespace Paradigm
 {

@@ -1,7 +1,6 @@
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using ParadigmEngine.EventHandlers;
 
 namespace Paradigm
 {

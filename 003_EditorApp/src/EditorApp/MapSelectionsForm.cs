@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using ParadigmCommon;
 using ParadigmEngine;
-using ParadigmEngine.Map;
 #endregion
 
 namespace Paradigm

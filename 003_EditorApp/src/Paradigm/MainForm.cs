@@ -21,12 +21,12 @@ namespace Paradigm
     using ParadigmEngine.DeferredRenderer;
     using ParadigmEngine.ParticleSystem;
     using ParadigmEngine.TileEngine;
-    using ParadigmEngine.StateManagement;
 
     using Color = Microsoft.Xna.Framework.Graphics.Color;
     using Rectangle = Microsoft.Xna.Framework.Rectangle;
     using Point = Microsoft.Xna.Framework.Point;
     using ButtonState = Microsoft.Xna.Framework.Input.ButtonState;
+    using CollisionType = ParadigmEngine.TileEngine.TileCollision;
 
     public partial class MainForm : Form, IXnaGraphicsForm
     {
@@ -317,9 +317,9 @@ namespace Paradigm
         private void InitializeContentBuilder(string assemblyLocation)
         {
             List<string> references = new List<string>();
-            string dataPath = assemblyLocation + "\\ParadigmData.dll";
-            string enginePath = assemblyLocation + "\\ParadigmEngine.dll";
-            string commonPath = assemblyLocation + "\\ParadigmCommon.dll";
+            string dataPath = assemblyLocation + "/ParadigmData.dll";
+            string enginePath = assemblyLocation + "/ParadigmEngine.dll";
+            string commonPath = assemblyLocation + "/ParadigmCommon.dll";
             references.Add(Path.GetFullPath(dataPath));
             references.Add(Path.GetFullPath(enginePath));
             references.Add(Path.GetFullPath(commonPath));
@@ -2018,7 +2018,7 @@ namespace Paradigm
 
                             ParadigmPlugin tempPlugin = new ParadigmPlugin(plugin as IParadigmPlugin, displayName, description);
 
-                            pluginAssemblies.Add(System.IO.Path.GetFullPath(FileHelper.GetAssemblyDirectory() + "\\" + file));
+                            pluginAssemblies.Add(System.IO.Path.GetFullPath(FileHelper.GetAssemblyDirectory() + "/" + file));
 
                             loadedPlugins.Add(tempPlugin);
                         }

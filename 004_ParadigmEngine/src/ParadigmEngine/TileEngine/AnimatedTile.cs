@@ -80,6 +80,11 @@ namespace ParadigmEngine.TileEngine
             }
         }
 
+        public void Draw(GameTime gameTime, SpriteBatch spriteBatch)
+        {
+            Draw(gameTime, spriteBatch, false);
+        }
+
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch, Color color)
         {
             if (tile.AnimatedTile != null)

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content.Pipeline;
+using ParadigmCommon;
 using ParadigmEngine;
 using ParadigmEngine.ParticleSystem;
 

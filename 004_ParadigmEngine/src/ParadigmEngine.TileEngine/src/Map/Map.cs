@@ -5,7 +5,6 @@ using System.Linq;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.Graphics.PackedVector;
 
 using ParadigmEngine.DeferredRenderer;
 
@@ -524,7 +523,7 @@ namespace ParadigmEngine.TileEngine
             for (int i = 0; i < AnimatedTileList.Count; i++)
             {
                 aniResource = AnimatedTileList[i].TileResource;
-                desc =  content.Load<AnimatedTileDesc>("Animated Tiles\\"+ aniResource);
+                desc =  content.Load<AnimatedTileDesc>("Animated Tiles/"+ aniResource);
                 tileset = content.Load<Texture2D>(desc.Texture.Substring(1, desc.Texture.Length - 5));
 
                 AnimatedTile newTile = new AnimatedTile();

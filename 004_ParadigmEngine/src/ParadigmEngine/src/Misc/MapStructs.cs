@@ -40,14 +40,19 @@ namespace ParadigmEngine.TileEngine
     public enum MapDraw
     {
         Normal,
-        Foreground
+        Foreground,
+        BACKGROUND = Normal,
+        FOREGROUND = Foreground
     }
 
     public enum MapTexture
     {
         Color,
         Normals,
-        Depth
+        Depth,
+        COLOR = Color,
+        NORMAL = Normals,
+        DEPTH = Depth
     }
 }
 
@@ -56,6 +61,7 @@ namespace ParadigmEngine
     public enum DrawableEntityType
     {
         Object,
-        Particle
+        Particle,
+        Entity = Object
     }
 }

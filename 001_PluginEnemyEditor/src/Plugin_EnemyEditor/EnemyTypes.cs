@@ -1,0 +1,9 @@
+namespace A_World_Apart_EnemyEditor
+{
+    public enum EnemyTypes
+    {
+        Normal,
+        Elite,
+        Boss
+    }
+}

@@ -1,0 +1,7 @@
+namespace ParadigmCommon
+{
+    public class Rand
+    {
+        public static System.Random random;
+    }
+}
