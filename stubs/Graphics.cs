@@ -24,7 +24,6 @@ namespace Microsoft.Xna.Framework.Graphics
 
         public static Color Black => new Color(0, 0, 0, 255);
         public static Color CornflowerBlue => new Color(100, 149, 237, 255);
-        public static Color Purple => new Color(128, 0, 128, 255);
         public static Color TransparentBlack => new Color(0, 0, 0, 0);
         public static Color TransparentWhite => new Color(255, 255, 255, 0);
         public static Color Wheat => new Color(245, 222, 179, 255);
@@ -49,7 +48,7 @@ namespace Microsoft.Xna.Framework.Graphics
     public enum SaveStateMode { None, SaveState }
     public enum SpriteEffects { None }
 
-    public class Texture2D : IDisposable
+    public class Texture2D
     {
         Color[] pixels;
 
@@ -86,8 +85,6 @@ namespace Microsoft.Xna.Framework.Graphics
                 return texture;
             }
         }
-
-        public void Dispose() { }
     }
 
     public interface IGraphicsDeviceService
@@ -121,7 +118,7 @@ namespace Microsoft.Xna.Framework.Graphics
         public bool AlphaBlendEnable { get; set; }
     }
 
-    public class GraphicsDevice : IDisposable
+    public class GraphicsDevice
     {
         public GraphicsDevice(int backBufferWidth, int backBufferHeight)
         {
@@ -140,8 +137,6 @@ namespace Microsoft.Xna.Framework.Graphics
         public void Clear(ClearOptions options, Color color, float depth, int stencil) { }
 
         public void SetRenderTarget(int renderTargetIndex, RenderTarget2D renderTarget) { }
-
-        public void Dispose() { }
     }
 
     public class DepthStencilBuffer
@@ -181,11 +176,10 @@ namespace Microsoft.Xna.Framework.Graphics
         internal SpriteFont() { }
     }
 
-    public class SpriteBatch : IDisposable
+    public class SpriteBatch
     {
         public SpriteBatch(GraphicsDevice graphicsDevice) { }
 
-        public void Begin() { }
         public void Begin(SpriteBlendMode blendMode) { }
         public void Begin(SpriteBlendMode blendMode, SpriteSortMode sortMode, SaveStateMode stateMode) { }
         public void Begin(SpriteBlendMode blendMode, SpriteSortMode sortMode, SaveStateMode stateMode, Matrix transformMatrix) { }
@@ -200,8 +194,6 @@ namespace Microsoft.Xna.Framework.Graphics
         public void DrawString(SpriteFont spriteFont, string text, Vector2 position, Color color, float rotation, Vector2 origin, float scale, SpriteEffects effects, float layerDepth) { }
 
         public void End() { }
-
-        public void Dispose() { }
     }
 
     public class EffectParameter

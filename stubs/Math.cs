@@ -12,9 +12,7 @@ namespace Microsoft.Xna.Framework
         public static Vector2 Zero => new Vector2();
 
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.X + b.X, a.Y + b.Y);
-        public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.X - b.X, a.Y - b.Y);
         public static Vector2 operator *(Vector2 a, float scale) => new Vector2(a.X * scale, a.Y * scale);
-        public static Vector2 operator /(Vector2 a, float divider) => new Vector2(a.X / divider, a.Y / divider);
         public static bool operator ==(Vector2 a, Vector2 b) => a.X == b.X && a.Y == b.Y;
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public override bool Equals(object obj) => obj is Vector2 && this == (Vector2)obj;

@@ -38,60 +38,45 @@ namespace A_World_Apart_EnemyEditor
             this.label3 = new System.Windows.Forms.Label();
             this.enemyTypeCombo = new System.Windows.Forms.ComboBox();
             this.label4 = new System.Windows.Forms.Label();
-            this.levelNumeric = new System.Windows.Forms.NumericUpDown();
+            this.levelText = new System.Windows.Forms.TextBox();
             this.label5 = new System.Windows.Forms.Label();
-            this.hitPointsNumeric = new System.Windows.Forms.NumericUpDown();
+            this.hitPointsText = new System.Windows.Forms.TextBox();
             this.label6 = new System.Windows.Forms.Label();
-            this.magicPointsNumeric = new System.Windows.Forms.NumericUpDown();
+            this.magicPointsText = new System.Windows.Forms.TextBox();
             this.label7 = new System.Windows.Forms.Label();
-            this.attackPowerNumeric = new System.Windows.Forms.NumericUpDown();
+            this.attackPowerText = new System.Windows.Forms.TextBox();
             this.label8 = new System.Windows.Forms.Label();
-            this.defenseNumeric = new System.Windows.Forms.NumericUpDown();
+            this.defenseText = new System.Windows.Forms.TextBox();
             this.label9 = new System.Windows.Forms.Label();
-            this.hitPercentNumeric = new System.Windows.Forms.NumericUpDown();
+            this.hitPercentText = new System.Windows.Forms.TextBox();
             this.label10 = new System.Windows.Forms.Label();
-            this.evadePercentNumeric = new System.Windows.Forms.NumericUpDown();
+            this.evadePercentText = new System.Windows.Forms.TextBox();
             this.label11 = new System.Windows.Forms.Label();
-            this.intelligenceNumeric = new System.Windows.Forms.NumericUpDown();
+            this.intelligenceText = new System.Windows.Forms.TextBox();
             this.label12 = new System.Windows.Forms.Label();
-            this.resistanceNumeric = new System.Windows.Forms.NumericUpDown();
+            this.resistanceText = new System.Windows.Forms.TextBox();
             this.label13 = new System.Windows.Forms.Label();
-            this.speedNumeric = new System.Windows.Forms.NumericUpDown();
+            this.speedText = new System.Windows.Forms.TextBox();
             this.label14 = new System.Windows.Forms.Label();
             this.idleAnimationText = new System.Windows.Forms.TextBox();
             this.label15 = new System.Windows.Forms.Label();
-            this.idleFramesNumeric = new System.Windows.Forms.NumericUpDown();
+            this.idleFramesText = new System.Windows.Forms.TextBox();
             this.label16 = new System.Windows.Forms.Label();
             this.meleeAnimationText = new System.Windows.Forms.TextBox();
             this.label17 = new System.Windows.Forms.Label();
-            this.meleeFramesNumeric = new System.Windows.Forms.NumericUpDown();
+            this.meleeFramesText = new System.Windows.Forms.TextBox();
             this.label18 = new System.Windows.Forms.Label();
             this.spellCastingAnimationText = new System.Windows.Forms.TextBox();
             this.label19 = new System.Windows.Forms.Label();
-            this.spellCastingFramesNumeric = new System.Windows.Forms.NumericUpDown();
+            this.spellCastingFramesText = new System.Windows.Forms.TextBox();
             this.label20 = new System.Windows.Forms.Label();
             this.spellCompleteAnimationText = new System.Windows.Forms.TextBox();
             this.label21 = new System.Windows.Forms.Label();
-            this.spellCompleteFramesNumeric = new System.Windows.Forms.NumericUpDown();
+            this.spellCompleteFramesText = new System.Windows.Forms.TextBox();
             this.label22 = new System.Windows.Forms.Label();
             this.deathAnimationText = new System.Windows.Forms.TextBox();
             this.label23 = new System.Windows.Forms.Label();
-            this.deathFramesNumeric = new System.Windows.Forms.NumericUpDown();
-            ((System.ComponentModel.ISupportInitialize)(this.levelNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.hitPointsNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.magicPointsNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.attackPowerNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.defenseNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.hitPercentNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.evadePercentNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.intelligenceNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.resistanceNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.speedNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.idleFramesNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.meleeFramesNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.spellCastingFramesNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.spellCompleteFramesNumeric)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.deathFramesNumeric)).BeginInit();
+            this.deathFramesText = new System.Windows.Forms.TextBox();
             this.SuspendLayout();
             // 
             // label1
@@ -176,17 +161,14 @@ namespace A_World_Apart_EnemyEditor
             this.label4.TabIndex = 8;
             this.label4.Text = "Level:";
             // 
-            // levelNumeric
+            // levelText
             // 
-            this.levelNumeric.Location = new System.Drawing.Point(290, 68);
-            this.levelNumeric.Name = "levelNumeric";
-            this.levelNumeric.Size = new System.Drawing.Size(100, 20);
-            this.levelNumeric.TabIndex = 9;
-            this.levelNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.levelText.Location = new System.Drawing.Point(290, 68);
+            this.levelText.MaxLength = 9;
+            this.levelText.Name = "levelText";
+            this.levelText.Size = new System.Drawing.Size(100, 20);
+            this.levelText.TabIndex = 9;
+            this.levelText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label5
             // 
@@ -197,17 +179,14 @@ namespace A_World_Apart_EnemyEditor
             this.label5.TabIndex = 10;
             this.label5.Text = "Hit Points:";
             // 
-            // hitPointsNumeric
+            // hitPointsText
             // 
-            this.hitPointsNumeric.Location = new System.Drawing.Point(290, 96);
-            this.hitPointsNumeric.Name = "hitPointsNumeric";
-            this.hitPointsNumeric.Size = new System.Drawing.Size(100, 20);
-            this.hitPointsNumeric.TabIndex = 11;
-            this.hitPointsNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.hitPointsText.Location = new System.Drawing.Point(290, 96);
+            this.hitPointsText.MaxLength = 9;
+            this.hitPointsText.Name = "hitPointsText";
+            this.hitPointsText.Size = new System.Drawing.Size(100, 20);
+            this.hitPointsText.TabIndex = 11;
+            this.hitPointsText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label6
             // 
@@ -218,17 +197,14 @@ namespace A_World_Apart_EnemyEditor
             this.label6.TabIndex = 12;
             this.label6.Text = "Magic Points:";
             // 
-            // magicPointsNumeric
+            // magicPointsText
             // 
-            this.magicPointsNumeric.Location = new System.Drawing.Point(290, 124);
-            this.magicPointsNumeric.Name = "magicPointsNumeric";
-            this.magicPointsNumeric.Size = new System.Drawing.Size(100, 20);
-            this.magicPointsNumeric.TabIndex = 13;
-            this.magicPointsNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.magicPointsText.Location = new System.Drawing.Point(290, 124);
+            this.magicPointsText.MaxLength = 9;
+            this.magicPointsText.Name = "magicPointsText";
+            this.magicPointsText.Size = new System.Drawing.Size(100, 20);
+            this.magicPointsText.TabIndex = 13;
+            this.magicPointsText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label7
             // 
@@ -239,17 +215,14 @@ namespace A_World_Apart_EnemyEditor
             this.label7.TabIndex = 14;
             this.label7.Text = "Attack Power:";
             // 
-            // attackPowerNumeric
+            // attackPowerText
             // 
-            this.attackPowerNumeric.Location = new System.Drawing.Point(290, 152);
-            this.attackPowerNumeric.Name = "attackPowerNumeric";
-            this.attackPowerNumeric.Size = new System.Drawing.Size(100, 20);
-            this.attackPowerNumeric.TabIndex = 15;
-            this.attackPowerNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.attackPowerText.Location = new System.Drawing.Point(290, 152);
+            this.attackPowerText.MaxLength = 9;
+            this.attackPowerText.Name = "attackPowerText";
+            this.attackPowerText.Size = new System.Drawing.Size(100, 20);
+            this.attackPowerText.TabIndex = 15;
+            this.attackPowerText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label8
             // 
@@ -260,17 +233,14 @@ namespace A_World_Apart_EnemyEditor
             this.label8.TabIndex = 16;
             this.label8.Text = "Defense:";
             // 
-            // defenseNumeric
+            // defenseText
             // 
-            this.defenseNumeric.Location = new System.Drawing.Point(290, 180);
-            this.defenseNumeric.Name = "defenseNumeric";
-            this.defenseNumeric.Size = new System.Drawing.Size(100, 20);
-            this.defenseNumeric.TabIndex = 17;
-            this.defenseNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.defenseText.Location = new System.Drawing.Point(290, 180);
+            this.defenseText.MaxLength = 9;
+            this.defenseText.Name = "defenseText";
+            this.defenseText.Size = new System.Drawing.Size(100, 20);
+            this.defenseText.TabIndex = 17;
+            this.defenseText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label9
             // 
@@ -281,17 +251,14 @@ namespace A_World_Apart_EnemyEditor
             this.label9.TabIndex = 18;
             this.label9.Text = "Hit Percent:";
             // 
-            // hitPercentNumeric
+            // hitPercentText
             // 
-            this.hitPercentNumeric.Location = new System.Drawing.Point(290, 208);
-            this.hitPercentNumeric.Name = "hitPercentNumeric";
-            this.hitPercentNumeric.Size = new System.Drawing.Size(100, 20);
-            this.hitPercentNumeric.TabIndex = 19;
-            this.hitPercentNumeric.Maximum = new decimal(new int[] {
-            100,
-            0,
-            0,
-            0});
+            this.hitPercentText.Location = new System.Drawing.Point(290, 208);
+            this.hitPercentText.MaxLength = 9;
+            this.hitPercentText.Name = "hitPercentText";
+            this.hitPercentText.Size = new System.Drawing.Size(100, 20);
+            this.hitPercentText.TabIndex = 19;
+            this.hitPercentText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label10
             // 
@@ -302,17 +269,14 @@ namespace A_World_Apart_EnemyEditor
             this.label10.TabIndex = 20;
             this.label10.Text = "Evade Percent:";
             // 
-            // evadePercentNumeric
+            // evadePercentText
             // 
-            this.evadePercentNumeric.Location = new System.Drawing.Point(290, 236);
-            this.evadePercentNumeric.Name = "evadePercentNumeric";
-            this.evadePercentNumeric.Size = new System.Drawing.Size(100, 20);
-            this.evadePercentNumeric.TabIndex = 21;
-            this.evadePercentNumeric.Maximum = new decimal(new int[] {
-            100,
-            0,
-            0,
-            0});
+            this.evadePercentText.Location = new System.Drawing.Point(290, 236);
+            this.evadePercentText.MaxLength = 9;
+            this.evadePercentText.Name = "evadePercentText";
+            this.evadePercentText.Size = new System.Drawing.Size(100, 20);
+            this.evadePercentText.TabIndex = 21;
+            this.evadePercentText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label11
             // 
@@ -323,17 +287,14 @@ namespace A_World_Apart_EnemyEditor
             this.label11.TabIndex = 22;
             this.label11.Text = "Intelligence:";
             // 
-            // intelligenceNumeric
+            // intelligenceText
             // 
-            this.intelligenceNumeric.Location = new System.Drawing.Point(290, 264);
-            this.intelligenceNumeric.Name = "intelligenceNumeric";
-            this.intelligenceNumeric.Size = new System.Drawing.Size(100, 20);
-            this.intelligenceNumeric.TabIndex = 23;
-            this.intelligenceNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.intelligenceText.Location = new System.Drawing.Point(290, 264);
+            this.intelligenceText.MaxLength = 9;
+            this.intelligenceText.Name = "intelligenceText";
+            this.intelligenceText.Size = new System.Drawing.Size(100, 20);
+            this.intelligenceText.TabIndex = 23;
+            this.intelligenceText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label12
             // 
@@ -344,17 +305,14 @@ namespace A_World_Apart_EnemyEditor
             this.label12.TabIndex = 24;
             this.label12.Text = "Resistance:";
             // 
-            // resistanceNumeric
+            // resistanceText
             // 
-            this.resistanceNumeric.Location = new System.Drawing.Point(290, 292);
-            this.resistanceNumeric.Name = "resistanceNumeric";
-            this.resistanceNumeric.Size = new System.Drawing.Size(100, 20);
-            this.resistanceNumeric.TabIndex = 25;
-            this.resistanceNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.resistanceText.Location = new System.Drawing.Point(290, 292);
+            this.resistanceText.MaxLength = 9;
+            this.resistanceText.Name = "resistanceText";
+            this.resistanceText.Size = new System.Drawing.Size(100, 20);
+            this.resistanceText.TabIndex = 25;
+            this.resistanceText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label13
             // 
@@ -365,17 +323,14 @@ namespace A_World_Apart_EnemyEditor
             this.label13.TabIndex = 26;
             this.label13.Text = "Speed:";
             // 
-            // speedNumeric
+            // speedText
             // 
-            this.speedNumeric.Location = new System.Drawing.Point(290, 320);
-            this.speedNumeric.Name = "speedNumeric";
-            this.speedNumeric.Size = new System.Drawing.Size(100, 20);
-            this.speedNumeric.TabIndex = 27;
-            this.speedNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.speedText.Location = new System.Drawing.Point(290, 320);
+            this.speedText.MaxLength = 9;
+            this.speedText.Name = "speedText";
+            this.speedText.Size = new System.Drawing.Size(100, 20);
+            this.speedText.TabIndex = 27;
+            this.speedText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label14
             // 
@@ -402,17 +357,14 @@ namespace A_World_Apart_EnemyEditor
             this.label15.TabIndex = 30;
             this.label15.Text = "Idle Frames:";
             // 
-            // idleFramesNumeric
+            // idleFramesText
             // 
-            this.idleFramesNumeric.Location = new System.Drawing.Point(550, 40);
-            this.idleFramesNumeric.Name = "idleFramesNumeric";
-            this.idleFramesNumeric.Size = new System.Drawing.Size(120, 20);
-            this.idleFramesNumeric.TabIndex = 31;
-            this.idleFramesNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.idleFramesText.Location = new System.Drawing.Point(550, 40);
+            this.idleFramesText.MaxLength = 9;
+            this.idleFramesText.Name = "idleFramesText";
+            this.idleFramesText.Size = new System.Drawing.Size(120, 20);
+            this.idleFramesText.TabIndex = 31;
+            this.idleFramesText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label16
             // 
@@ -439,17 +391,14 @@ namespace A_World_Apart_EnemyEditor
             this.label17.TabIndex = 34;
             this.label17.Text = "Melee Frames:";
             // 
-            // meleeFramesNumeric
+            // meleeFramesText
             // 
-            this.meleeFramesNumeric.Location = new System.Drawing.Point(550, 96);
-            this.meleeFramesNumeric.Name = "meleeFramesNumeric";
-            this.meleeFramesNumeric.Size = new System.Drawing.Size(120, 20);
-            this.meleeFramesNumeric.TabIndex = 35;
-            this.meleeFramesNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.meleeFramesText.Location = new System.Drawing.Point(550, 96);
+            this.meleeFramesText.MaxLength = 9;
+            this.meleeFramesText.Name = "meleeFramesText";
+            this.meleeFramesText.Size = new System.Drawing.Size(120, 20);
+            this.meleeFramesText.TabIndex = 35;
+            this.meleeFramesText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label18
             // 
@@ -476,17 +425,14 @@ namespace A_World_Apart_EnemyEditor
             this.label19.TabIndex = 38;
             this.label19.Text = "Spell Casting Frames:";
             // 
-            // spellCastingFramesNumeric
+            // spellCastingFramesText
             // 
-            this.spellCastingFramesNumeric.Location = new System.Drawing.Point(550, 152);
-            this.spellCastingFramesNumeric.Name = "spellCastingFramesNumeric";
-            this.spellCastingFramesNumeric.Size = new System.Drawing.Size(120, 20);
-            this.spellCastingFramesNumeric.TabIndex = 39;
-            this.spellCastingFramesNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.spellCastingFramesText.Location = new System.Drawing.Point(550, 152);
+            this.spellCastingFramesText.MaxLength = 9;
+            this.spellCastingFramesText.Name = "spellCastingFramesText";
+            this.spellCastingFramesText.Size = new System.Drawing.Size(120, 20);
+            this.spellCastingFramesText.TabIndex = 39;
+            this.spellCastingFramesText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label20
             // 
@@ -513,17 +459,14 @@ namespace A_World_Apart_EnemyEditor
             this.label21.TabIndex = 42;
             this.label21.Text = "Spell Complete Frames:";
             // 
-            // spellCompleteFramesNumeric
+            // spellCompleteFramesText
             // 
-            this.spellCompleteFramesNumeric.Location = new System.Drawing.Point(550, 208);
-            this.spellCompleteFramesNumeric.Name = "spellCompleteFramesNumeric";
-            this.spellCompleteFramesNumeric.Size = new System.Drawing.Size(120, 20);
-            this.spellCompleteFramesNumeric.TabIndex = 43;
-            this.spellCompleteFramesNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.spellCompleteFramesText.Location = new System.Drawing.Point(550, 208);
+            this.spellCompleteFramesText.MaxLength = 9;
+            this.spellCompleteFramesText.Name = "spellCompleteFramesText";
+            this.spellCompleteFramesText.Size = new System.Drawing.Size(120, 20);
+            this.spellCompleteFramesText.TabIndex = 43;
+            this.spellCompleteFramesText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // label22
             // 
@@ -550,17 +493,14 @@ namespace A_World_Apart_EnemyEditor
             this.label23.TabIndex = 46;
             this.label23.Text = "Death Frames:";
             // 
-            // deathFramesNumeric
+            // deathFramesText
             // 
-            this.deathFramesNumeric.Location = new System.Drawing.Point(550, 264);
-            this.deathFramesNumeric.Name = "deathFramesNumeric";
-            this.deathFramesNumeric.Size = new System.Drawing.Size(120, 20);
-            this.deathFramesNumeric.TabIndex = 47;
-            this.deathFramesNumeric.Maximum = new decimal(new int[] {
-            99999,
-            0,
-            0,
-            0});
+            this.deathFramesText.Location = new System.Drawing.Point(550, 264);
+            this.deathFramesText.MaxLength = 9;
+            this.deathFramesText.Name = "deathFramesText";
+            this.deathFramesText.Size = new System.Drawing.Size(120, 20);
+            this.deathFramesText.TabIndex = 47;
+            this.deathFramesText.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.numberText_KeyPress);
             // 
             // saveButton
             // 
@@ -577,45 +517,45 @@ namespace A_World_Apart_EnemyEditor
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(682, 411);
-            this.Controls.Add(this.deathFramesNumeric);
+            this.Controls.Add(this.deathFramesText);
             this.Controls.Add(this.label23);
             this.Controls.Add(this.deathAnimationText);
             this.Controls.Add(this.label22);
-            this.Controls.Add(this.spellCompleteFramesNumeric);
+            this.Controls.Add(this.spellCompleteFramesText);
             this.Controls.Add(this.label21);
             this.Controls.Add(this.spellCompleteAnimationText);
             this.Controls.Add(this.label20);
-            this.Controls.Add(this.spellCastingFramesNumeric);
+            this.Controls.Add(this.spellCastingFramesText);
             this.Controls.Add(this.label19);
             this.Controls.Add(this.spellCastingAnimationText);
             this.Controls.Add(this.label18);
-            this.Controls.Add(this.meleeFramesNumeric);
+            this.Controls.Add(this.meleeFramesText);
             this.Controls.Add(this.label17);
             this.Controls.Add(this.meleeAnimationText);
             this.Controls.Add(this.label16);
-            this.Controls.Add(this.idleFramesNumeric);
+            this.Controls.Add(this.idleFramesText);
             this.Controls.Add(this.label15);
             this.Controls.Add(this.idleAnimationText);
             this.Controls.Add(this.label14);
-            this.Controls.Add(this.speedNumeric);
+            this.Controls.Add(this.speedText);
             this.Controls.Add(this.label13);
-            this.Controls.Add(this.resistanceNumeric);
+            this.Controls.Add(this.resistanceText);
             this.Controls.Add(this.label12);
-            this.Controls.Add(this.intelligenceNumeric);
+            this.Controls.Add(this.intelligenceText);
             this.Controls.Add(this.label11);
-            this.Controls.Add(this.evadePercentNumeric);
+            this.Controls.Add(this.evadePercentText);
             this.Controls.Add(this.label10);
-            this.Controls.Add(this.hitPercentNumeric);
+            this.Controls.Add(this.hitPercentText);
             this.Controls.Add(this.label9);
-            this.Controls.Add(this.defenseNumeric);
+            this.Controls.Add(this.defenseText);
             this.Controls.Add(this.label8);
-            this.Controls.Add(this.attackPowerNumeric);
+            this.Controls.Add(this.attackPowerText);
             this.Controls.Add(this.label7);
-            this.Controls.Add(this.magicPointsNumeric);
+            this.Controls.Add(this.magicPointsText);
             this.Controls.Add(this.label6);
-            this.Controls.Add(this.hitPointsNumeric);
+            this.Controls.Add(this.hitPointsText);
             this.Controls.Add(this.label5);
-            this.Controls.Add(this.levelNumeric);
+            this.Controls.Add(this.levelText);
             this.Controls.Add(this.label4);
             this.Controls.Add(this.enemyTypeCombo);
             this.Controls.Add(this.label3);
@@ -630,21 +570,6 @@ namespace A_World_Apart_EnemyEditor
             this.MaximizeBox = false;
             this.Name = "EnemyEditorMainForm";
             this.Text = "A World Apart - Enemy Editor";
-            ((System.ComponentModel.ISupportInitialize)(this.levelNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.hitPointsNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.magicPointsNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.attackPowerNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.defenseNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.hitPercentNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.evadePercentNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.intelligenceNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.resistanceNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.speedNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.idleFramesNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.meleeFramesNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.spellCastingFramesNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.spellCompleteFramesNumeric)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.deathFramesNumeric)).EndInit();
             this.ResumeLayout(false);
             this.PerformLayout();
 
@@ -662,44 +587,44 @@ namespace A_World_Apart_EnemyEditor
         private System.Windows.Forms.Label label3;
         private System.Windows.Forms.ComboBox enemyTypeCombo;
         private System.Windows.Forms.Label label4;
-        private System.Windows.Forms.NumericUpDown levelNumeric;
+        private System.Windows.Forms.TextBox levelText;
         private System.Windows.Forms.Label label5;
-        private System.Windows.Forms.NumericUpDown hitPointsNumeric;
+        private System.Windows.Forms.TextBox hitPointsText;
         private System.Windows.Forms.Label label6;
-        private System.Windows.Forms.NumericUpDown magicPointsNumeric;
+        private System.Windows.Forms.TextBox magicPointsText;
         private System.Windows.Forms.Label label7;
-        private System.Windows.Forms.NumericUpDown attackPowerNumeric;
+        private System.Windows.Forms.TextBox attackPowerText;
         private System.Windows.Forms.Label label8;
-        private System.Windows.Forms.NumericUpDown defenseNumeric;
+        private System.Windows.Forms.TextBox defenseText;
         private System.Windows.Forms.Label label9;
-        private System.Windows.Forms.NumericUpDown hitPercentNumeric;
+        private System.Windows.Forms.TextBox hitPercentText;
         private System.Windows.Forms.Label label10;
-        private System.Windows.Forms.NumericUpDown evadePercentNumeric;
+        private System.Windows.Forms.TextBox evadePercentText;
         private System.Windows.Forms.Label label11;
-        private System.Windows.Forms.NumericUpDown intelligenceNumeric;
+        private System.Windows.Forms.TextBox intelligenceText;
         private System.Windows.Forms.Label label12;
-        private System.Windows.Forms.NumericUpDown resistanceNumeric;
+        private System.Windows.Forms.TextBox resistanceText;
         private System.Windows.Forms.Label label13;
-        private System.Windows.Forms.NumericUpDown speedNumeric;
+        private System.Windows.Forms.TextBox speedText;
         private System.Windows.Forms.Label label14;
         private System.Windows.Forms.TextBox idleAnimationText;
         private System.Windows.Forms.Label label15;
-        private System.Windows.Forms.NumericUpDown idleFramesNumeric;
+        private System.Windows.Forms.TextBox idleFramesText;
         private System.Windows.Forms.Label label16;
         private System.Windows.Forms.TextBox meleeAnimationText;
         private System.Windows.Forms.Label label17;
-        private System.Windows.Forms.NumericUpDown meleeFramesNumeric;
+        private System.Windows.Forms.TextBox meleeFramesText;
         private System.Windows.Forms.Label label18;
         private System.Windows.Forms.TextBox spellCastingAnimationText;
         private System.Windows.Forms.Label label19;
-        private System.Windows.Forms.NumericUpDown spellCastingFramesNumeric;
+        private System.Windows.Forms.TextBox spellCastingFramesText;
         private System.Windows.Forms.Label label20;
         private System.Windows.Forms.TextBox spellCompleteAnimationText;
         private System.Windows.Forms.Label label21;
-        private System.Windows.Forms.NumericUpDown spellCompleteFramesNumeric;
+        private System.Windows.Forms.TextBox spellCompleteFramesText;
         private System.Windows.Forms.Label label22;
         private System.Windows.Forms.TextBox deathAnimationText;
         private System.Windows.Forms.Label label23;
-        private System.Windows.Forms.NumericUpDown deathFramesNumeric;
+        private System.Windows.Forms.TextBox deathFramesText;
     }
 }

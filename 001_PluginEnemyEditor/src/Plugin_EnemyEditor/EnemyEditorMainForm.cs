@@ -27,6 +27,7 @@ namespace A_World_Apart_EnemyEditor
             enemyTypeCombo.DataSource = Enum.GetValues(typeof(EnemyTypes));
             Directory.CreateDirectory(enemiesDirectory);
             UpdateList();
+            ShowEnemy(new EnemyInfo());
         }
         #endregion
 
@@ -43,30 +44,40 @@ namespace A_World_Apart_EnemyEditor
                 enemiesList.Items.Add(Path.GetFileNameWithoutExtension(file));
         }
 
+        /// <summary>
+        /// The number in a number field, 0 when it is empty.
+        /// </summary>
+        private static int NumberIn(TextBox numberText)
+        {
+            int number;
+            int.TryParse(numberText.Text, out number);
+            return number;
+        }
+
         private void ShowEnemy(EnemyInfo info)
         {
             nameText.Text = info.Name;
             enemyTypeCombo.SelectedItem = info.EnemyType;
-            levelNumeric.Value = info.Level;
-            hitPointsNumeric.Value = info.HitPoints;
-            magicPointsNumeric.Value = info.MagicPoints;
-            attackPowerNumeric.Value = info.AttackPower;
-            defenseNumeric.Value = info.Defense;
-            hitPercentNumeric.Value = info.HitPercent;
-            evadePercentNumeric.Value = info.EvadePercent;
-            intelligenceNumeric.Value = info.Intelligence;
-            resistanceNumeric.Value = info.Resistance;
-            speedNumeric.Value = info.Speed;
+            levelText.Text = info.Level.ToString();
+            hitPointsText.Text = info.HitPoints.ToString();
+            magicPointsText.Text = info.MagicPoints.ToString();
+            attackPowerText.Text = info.AttackPower.ToString();
+            defenseText.Text = info.Defense.ToString();
+            hitPercentText.Text = info.HitPercent.ToString();
+            evadePercentText.Text = info.EvadePercent.ToString();
+            intelligenceText.Text = info.Intelligence.ToString();
+            resistanceText.Text = info.Resistance.ToString();
+            speedText.Text = info.Speed.ToString();
             idleAnimationText.Text = info.IdleAnimation;
-            idleFramesNumeric.Value = info.IdleFrames;
+            idleFramesText.Text = info.IdleFrames.ToString();
             meleeAnimationText.Text = info.MeleeAnimation;
-            meleeFramesNumeric.Value = info.MeleeFrames;
+            meleeFramesText.Text = info.MeleeFrames.ToString();
             spellCastingAnimationText.Text = info.SpellCastingAnimation;
-            spellCastingFramesNumeric.Value = info.SpellCastingFrames;
+            spellCastingFramesText.Text = info.SpellCastingFrames.ToString();
             spellCompleteAnimationText.Text = info.SpellCompleteAnimation;
-            spellCompleteFramesNumeric.Value = info.SpellCompleteFrames;
+            spellCompleteFramesText.Text = info.SpellCompleteFrames.ToString();
             deathAnimationText.Text = info.DeathAnimation;
-            deathFramesNumeric.Value = info.DeathFrames;
+            deathFramesText.Text = info.DeathFrames.ToString();
         }
 
         private EnemyInfo ReadEnemy()
@@ -74,27 +85,32 @@ namespace A_World_Apart_EnemyEditor
             EnemyInfo info = new EnemyInfo();
             info.Name = nameText.Text;
             info.EnemyType = (EnemyTypes)enemyTypeCombo.SelectedItem;
-            info.Level = (int)levelNumeric.Value;
-            info.HitPoints = (int)hitPointsNumeric.Value;
-            info.MagicPoints = (int)magicPointsNumeric.Value;
-            info.AttackPower = (int)attackPowerNumeric.Value;
-            info.Defense = (int)defenseNumeric.Value;
-            info.HitPercent = (int)hitPercentNumeric.Value;
-            info.EvadePercent = (int)evadePercentNumeric.Value;
-            info.Intelligence = (int)intelligenceNumeric.Value;
-            info.Resistance = (int)resistanceNumeric.Value;
-            info.Speed = (int)speedNumeric.Value;
+            info.Level = NumberIn(levelText);
+            info.HitPoints = NumberIn(hitPointsText);
+            info.MagicPoints = NumberIn(magicPointsText);
+            info.AttackPower = NumberIn(attackPowerText);
+            info.Defense = NumberIn(defenseText);
+            info.HitPercent = NumberIn(hitPercentText);
+            info.EvadePercent = NumberIn(evadePercentText);
+            info.Intelligence = NumberIn(intelligenceText);
+            info.Resistance = NumberIn(resistanceText);
+            info.Speed = NumberIn(speedText);
             info.IdleAnimation = idleAnimationText.Text;
-            info.IdleFrames = (int)idleFramesNumeric.Value;
+            info.IdleFrames = NumberIn(idleFramesText);
             info.MeleeAnimation = meleeAnimationText.Text;
-            info.MeleeFrames = (int)meleeFramesNumeric.Value;
+            info.MeleeFrames = NumberIn(meleeFramesText);
             info.SpellCastingAnimation = spellCastingAnimationText.Text;
-            info.SpellCastingFrames = (int)spellCastingFramesNumeric.Value;
+            info.SpellCastingFrames = NumberIn(spellCastingFramesText);
             info.SpellCompleteAnimation = spellCompleteAnimationText.Text;
-            info.SpellCompleteFrames = (int)spellCompleteFramesNumeric.Value;
+            info.SpellCompleteFrames = NumberIn(spellCompleteFramesText);
             info.DeathAnimation = deathAnimationText.Text;
-            info.DeathFrames = (int)deathFramesNumeric.Value;
+            info.DeathFrames = NumberIn(deathFramesText);
             return info;
+        }
+
+        private void numberText_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            e.Handled = (!char.IsDigit(e.KeyChar) && e.KeyChar != (char)Keys.Back);
         }
 
         private void enemiesList_SelectedIndexChanged(object sender, EventArgs e)
@@ -115,11 +131,10 @@ namespace A_World_Apart_EnemyEditor
 
         private void saveButton_Click(object sender, EventArgs e)
         {
-            ValidateChildren();
             EnemyInfo info = ReadEnemy();
             if (info.Name == "")
             {
-                MessageBox.Show("The enemy needs a name: it is saved as <Name>.xml.", "Enemy Editor",
+                MessageBox.Show("Please enter a name for the enemy: it is saved under its name.", "Enemy Editor",
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }

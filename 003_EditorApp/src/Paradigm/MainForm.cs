@@ -97,8 +97,12 @@ namespace Paradigm
             hScrollBar1.Scroll += (object sender, ScrollEventArgs e) => { xnaDisplay.Invalidate(); };
             vScrollBar1.Scroll += (object sender, ScrollEventArgs e) => { xnaDisplay.Invalidate(); };
 
-            Application.Idle += (object sender, EventArgs args) => { xnaDisplay.Invalidate(); };
-            Application.Idle += (object sender, EventArgs args) => { tileSelectionBox.Invalidate(); };
+            // A timer, not Application.Idle: under Mono an idle loop of invalidations starves the form's own painting.
+            Timer redrawTimer = new Timer();
+            redrawTimer.Interval = 15;
+            redrawTimer.Tick += (object sender, EventArgs args) => { xnaDisplay.Invalidate(); };
+            redrawTimer.Tick += (object sender, EventArgs args) => { tileSelectionBox.Invalidate(); };
+            redrawTimer.Start();
 
             LoadPlugins();
 

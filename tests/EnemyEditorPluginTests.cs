@@ -1,0 +1,95 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using A_World_Apart_EnemyEditor;
+using ParadigmCommon;
+using Xunit;
+
+namespace Paradigm.Tests
+{
+    public class EnemyEditorPluginTests
+    {
+        static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        static Form OpenEnemyEditor()
+        {
+            return Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.GetType().FullName == typeof(EnemyEditorMainForm).FullName);
+        }
+
+        [Fact]
+        public void PluginsMenuOfTheEditorOpensTheEnemyEditor()
+        {
+            // MainForm loads the DLLs in Plugins under the working directory
+            Directory.CreateDirectory("Plugins");
+            File.Copy(typeof(EnemyEditorPlugin).Assembly.Location, "Plugins/Plugin_EnemyEditor.dll", true);
+            MainForm mainForm = new MainForm();
+            mainForm.Show();
+            Application.DoEvents();
+
+            ToolStripItem item = Field<ToolStripMenuItem>(mainForm, "pluginsToolStripMenuItem").DropDownItems
+                .Cast<ToolStripItem>().Single(i => i.Text == "A World Apart - Enemy Editor");
+            Assert.Equal("Provides forms to be used for the creation and editing of enemies", item.ToolTipText);
+            item.PerformClick();
+            Form editor = OpenEnemyEditor();
+
+            Assert.NotNull(editor);
+            editor.Close();
+            mainForm.Close();
+        }
+
+        [Fact]
+        public void SavingNeedsANameAndRoundTripsWhileDeleteRemovesTheFile()
+        {
+            string enemies = FileHelper.GetAssemblyDirectory() + "/Enemies";
+            new EnemyEditorPlugin().ActivatePlugin();
+            Form form = OpenEnemyEditor();
+            TextBox name = Field<TextBox>(form, "nameText");
+            ListBox list = Field<ListBox>(form, "enemiesList");
+            int files = Directory.GetFiles(enemies).Length;
+
+            // Refused: the message box is shown (closed here by a timer) and nothing is written
+            string refusal = null;
+            Timer closer = new Timer { Interval = 100 };
+            closer.Tick += (sender, e) =>
+            {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (box == null) return;
+                refusal = box.Text;
+                box.Close();
+            };
+            closer.Start();
+            Field<Button>(form, "saveButton").PerformClick();
+            closer.Stop();
+            Assert.Equal("Enemy Editor", refusal);
+            Assert.Equal(files, Directory.GetFiles(enemies).Length);
+
+            name.Text = "Test Bat";
+            Field<ComboBox>(form, "enemyTypeCombo").SelectedItem = EnemyTypes.Boss;
+            Field<TextBox>(form, "levelText").Text = "7";
+            Field<TextBox>(form, "deathAnimationText").Text = "bat_death";
+            Field<Button>(form, "saveButton").PerformClick();
+            Field<Button>(form, "newButton").PerformClick();
+            Assert.Equal("", name.Text);
+            list.SelectedItem = "Test Bat";
+            Assert.Equal(EnemyTypes.Boss, Field<ComboBox>(form, "enemyTypeCombo").SelectedItem);
+            Assert.Equal("7", Field<TextBox>(form, "levelText").Text);
+            EnemyInfo saved = FileHelper.DeserializeXMLObject(enemies + "/Test Bat.xml", new EnemyInfo());
+            Assert.Equal(new object[] { "Test Bat", EnemyTypes.Boss, 7, "bat_death" },
+                new object[] { saved.Name, saved.EnemyType, saved.Level, saved.DeathAnimation });
+
+            // Renamed: saved under the new name only
+            name.Text = "Test Vampire Bat";
+            Field<Button>(form, "saveButton").PerformClick();
+            Assert.False(File.Exists(enemies + "/Test Bat.xml"));
+
+            Field<Button>(form, "deleteButton").PerformClick();
+            Assert.False(File.Exists(enemies + "/Test Vampire Bat.xml"));
+            Assert.DoesNotContain("Test Vampire Bat", list.Items.Cast<string>());
+            form.Close();
+        }
+    }
+}
