@@ -21,30 +21,25 @@ namespace Microsoft.Xna.Framework.Content
     {
         readonly Dictionary<string, object> loadedAssets = new Dictionary<string, object>();
 
+        readonly string rootDirectory;
+
         public ContentManager(IServiceProvider serviceProvider, string rootDirectory)
         {
-            ServiceProvider = serviceProvider;
-            RootDirectory = rootDirectory;
+            this.rootDirectory = rootDirectory;
         }
 
-        public IServiceProvider ServiceProvider { get; private set; }
-        public string RootDirectory { get; set; }
-
-        public virtual T Load<T>(string assetName)
+        public T Load<T>(string assetName)
         {
             // Cached by the file, since a texture "<asset>.png" and a description "<asset>.xml" may share a name.
             object asset;
-            string file = Path.Combine(RootDirectory, assetName) + (typeof(T) == typeof(Texture2D) ? ".png" : ".xml");
+            string file = Path.Combine(rootDirectory, assetName) + (typeof(T) == typeof(Texture2D) ? ".png" : ".xml");
             if (loadedAssets.TryGetValue(file, out asset))
                 return (T)asset;
             if (!File.Exists(file))
                 throw new ContentLoadException("Error loading \"" + assetName + "\". File not found.");
 
             if (typeof(T) == typeof(Texture2D))
-            {
-                IGraphicsDeviceService service = ServiceProvider == null ? null : ServiceProvider.GetService(typeof(IGraphicsDeviceService)) as IGraphicsDeviceService;
-                asset = Texture2D.FromFile(service == null ? null : service.GraphicsDevice, file);
-            }
+                asset = Texture2D.FromFile(null, file);
             else if (typeof(T) == typeof(SpriteFont))
                 asset = new SpriteFont();
             else if (typeof(T) == typeof(Effect))
@@ -55,11 +50,6 @@ namespace Microsoft.Xna.Framework.Content
 
             loadedAssets[file] = asset;
             return (T)asset;
-        }
-
-        public virtual void Unload()
-        {
-            loadedAssets.Clear();
         }
     }
 }

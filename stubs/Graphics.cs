@@ -87,11 +87,6 @@ namespace Microsoft.Xna.Framework.Graphics
         }
     }
 
-    public interface IGraphicsDeviceService
-    {
-        GraphicsDevice GraphicsDevice { get; }
-    }
-
     public class PresentationParameters
     {
         public int BackBufferWidth { get; set; }
@@ -237,10 +232,4 @@ namespace Microsoft.Xna.Framework.Graphics
         public void Begin() { }
         public void End() { }
     }
-}
-
-namespace Microsoft.Xna.Framework.Graphics.PackedVector
-{
-    // Map.cs names this namespace; XNA 3.1 holds its packed colour formats here.
-    public interface IPackedVector { }
 }

@@ -25,7 +25,9 @@ namespace Paradigm.Tests
         {
             // MainForm loads the DLLs in Plugins under the working directory
             Directory.CreateDirectory("Plugins");
-            File.Copy(typeof(EnemyEditorPlugin).Assembly.Location, "Plugins/Plugin_EnemyEditor.dll", true);
+            // (a new file, never written over the one an earlier editor has loaded)
+            File.Delete("Plugins/Plugin_EnemyEditor.dll");
+            File.Copy(typeof(EnemyEditorPlugin).Assembly.Location, "Plugins/Plugin_EnemyEditor.dll");
             MainForm mainForm = new MainForm();
             mainForm.Show();
             Application.DoEvents();
