@@ -3,9 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Xml;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Content.Pipeline.Serialization.Intermediate;
 using ParadigmCommon;
 using ParadigmEngine;
 using ParadigmEngine.TileEngine;
@@ -17,56 +15,9 @@ namespace Paradigm.Tests
     // The dialogs for the map's own data, opened on a shown MainForm (Xvfb) as its menus open them.
     public class MapDataDialogTests
     {
-        static readonly string temp = Path.Combine(Path.GetTempPath(), "paradigm-dialogs-" + Guid.NewGuid());
-
-        // A shown editor with a new map and a 64x64 tileset of 32-pixel tiles loaded.
-        static MainForm Editor()
-        {
-            MainForm mainForm = new MainForm();
-            mainForm.Show();
-            Application.DoEvents();
-
-            Directory.CreateDirectory(temp);
-            string tileset = Path.Combine(temp, "tiles.png");
-            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(64, 64))
-                bitmap.Save(tileset, System.Drawing.Imaging.ImageFormat.Png);
-            Call(mainForm, "LoadTexture", tileset);
-            return mainForm;
-        }
-
-        static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-        }
-
-        static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
-        static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
-        }
-
         static void Click(Form form, string button)
         {
-            Find<Button>(form, button).PerformClick();
-        }
-
-        // Runs act on the dialog of type T once the program shows it with ShowDialog.
-        static void WhenShown<T>(Action<T> act) where T : Form
-        {
-            EventHandler idle = null;
-            idle = (sender, e) =>
-            {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(form => form.Visible);
-                if (dialog == null)
-                    return;
-                Application.Idle -= idle;
-                act(dialog);
-            };
-            Application.Idle += idle;
+            Editor.Find<Button>(form, button).PerformClick();
         }
 
         static void Paint(MainForm mainForm, int x, int y, int layer, int tileID)
@@ -75,44 +26,35 @@ namespace Paradigm.Tests
                 new SelectedTile(tileID, Vector2.Zero, Rectangle.Empty), false, Vector2.Zero, Vector2.Zero);
         }
 
-        // File > Save, read back as the engine reads a map file.
-        static Map Save(MainForm mainForm)
-        {
-            string file = Path.Combine(temp, Guid.NewGuid() + ".xml");
-            Call(mainForm, "ExportMap", file);
-            using (XmlReader reader = XmlReader.Create(file))
-                return IntermediateSerializer.Deserialize<Map>(reader, null);
-        }
-
         [Fact]
         public void ConfigureMapResizesSavesDefaultsAndTheMapKeepsItsSettings()
         {
-            MainForm mainForm = Editor();
+            MainForm mainForm = Editor.OpenWithTileset();
             Paint(mainForm, 1, 1, 0, 2);
             Paint(mainForm, 40, 40, 0, 3);
             string options = FileHelper.GetAssemblyDirectory() + "/options.xml";
             try
             {
-                WhenShown<MapSettingsForm>(dialog =>
+                Editor.Answer(dialog =>
                 {
                     Assert.Null(MapSettingsForm.CreateInstance(mainForm));
-                    Find<TextBox>(dialog, "mapIDText").Text = "cave";
-                    Find<NumericUpDown>(dialog, "widthUpDown").Value = 4;
-                    Find<NumericUpDown>(dialog, "heightUpDown").Value = 3;
+                    Editor.Find<TextBox>(dialog, "mapIDText").Text = "cave";
+                    Editor.Find<NumericUpDown>(dialog, "widthUpDown").Value = 4;
+                    Editor.Find<NumericUpDown>(dialog, "heightUpDown").Value = 3;
                     Click(dialog, "saveDefaultButton");
                     Click(dialog, "okButton");
                 });
-                Call(mainForm, "configureMapToolStripMenuItem_Click", null, EventArgs.Empty);
+                Editor.Menu(mainForm, "configureMapToolStripMenuItem_Click");
 
                 Assert.Equal(4, mainForm.Map.Width);
                 Assert.Equal(4 * 32, mainForm.MapPixelWidth);
                 Assert.Equal(4, FileHelper.DeserializeXMLObject(options, new DefaultSettings()).MapTileWidth);
 
-                Map saved = Save(mainForm);
+                Map saved = Editor.Save(mainForm);
                 Assert.Equal("cave", saved.ID);
                 Assert.Equal(new[] { "-1,-1,-1,-1", "-1,2,-1,-1", "-1,-1,-1,-1" }, saved.Layers[0]);
 
-                Call(mainForm, "newMapToolStripMenuItem_Click", null, EventArgs.Empty);
+                Editor.Menu(mainForm, "newMapToolStripMenuItem_Click");
                 Assert.Equal(3, mainForm.Map.Height);
             }
             finally
@@ -125,22 +67,22 @@ namespace Paradigm.Tests
         [Fact]
         public void ManageLayersAddsPaintsMarksForegroundAndRemoves()
         {
-            MainForm mainForm = Editor();
+            MainForm mainForm = Editor.OpenWithTileset();
             ManageLayersForm dialog = ManageLayersForm.CreateInstance(mainForm);
             dialog.Show();
-            ListBox layersList = Find<ListBox>(dialog, "layersList");
+            ListBox layersList = Editor.Find<ListBox>(dialog, "layersList");
 
             Click(dialog, "addLayerButton");
             Paint(mainForm, 0, 0, 3, 1);
             layersList.SelectedIndex = 3;
             Click(dialog, "foregroundButton");
-            Assert.Equal("3 [Fore]", Field<ToolStripComboBox>(mainForm, "currentLayerBox").Items[3]);
+            Assert.Equal("3 [Fore]", Editor.Field<ToolStripComboBox>(mainForm, "currentLayerBox").Items[3]);
 
             layersList.SelectedIndex = 0;
             Click(dialog, "removeLayerButton");
 
             Assert.Equal(new object[] { "0", "1 [Fore]", "2 [Fore]" }, layersList.Items.Cast<object>());
-            Map saved = Save(mainForm);
+            Map saved = Editor.Save(mainForm);
             Assert.Equal(new[] { false, true, true }, saved.ForegroundLayers);
             Assert.Equal(3, saved.Layers.Count);
             Assert.StartsWith("1,-1", saved.Layers[2][0]);
@@ -152,9 +94,9 @@ namespace Paradigm.Tests
         static void AddUpdateDelete(Form dialog, string name, Action drawRegion)
         {
             dialog.Show();
-            ListBox infoList = Find<ListBox>(dialog, "infoList");
-            TextBox nameText = Find<TextBox>(dialog, "nameText");
-            Find<TextBox>(dialog, "idText").Text = "7";
+            ListBox infoList = Editor.Find<ListBox>(dialog, "infoList");
+            TextBox nameText = Editor.Find<TextBox>(dialog, "nameText");
+            Editor.Find<TextBox>(dialog, "idText").Text = "7";
             nameText.Text = "first";
             Click(dialog, "addButton");
             nameText.Text = "second";
@@ -171,7 +113,7 @@ namespace Paradigm.Tests
         [Fact]
         public void TerrainEventsAndShadersAreAddedUpdatedDeletedAndPainted()
         {
-            MainForm mainForm = Editor();
+            MainForm mainForm = Editor.OpenWithTileset();
             Rectangle region = new Rectangle(0, 0, 64, 32);
 
             AddUpdateDelete(ManageTerrainForm.CreateInstance(mainForm), "grass", () => { });
@@ -187,7 +129,7 @@ namespace Paradigm.Tests
             MapEditor.TerrainSet(mainForm.Map, new Vector2(2, 0), 0);
             MapEditor.TerrainNone(mainForm.Map, new Vector2(2, 0));
             MapEditor.TerrainSet(mainForm.Map, new Vector2(1, 0), 0);
-            Map saved = Save(mainForm);
+            Map saved = Editor.Save(mainForm);
             Assert.Equal("grass", saved.TerrainList[0].Name);
             Assert.Equal(region, saved.EventList[0].boundingBox);
             Assert.Equal(region, saved.ShaderRegionList[0].boundingBox);
@@ -196,26 +138,35 @@ namespace Paradigm.Tests
         }
 
         [Fact]
-        public void EditEntityIdChangesThePlacedEntitysIdInTheSavedMap()
+        public void EditEntityIdChangesThePlacedEntitysIdInTheSavedMapAndRefusesAnEmptyOne()
         {
-            MainForm mainForm = Editor();
+            MainForm mainForm = Editor.OpenWithTileset();
             MapEntity entity = new MapEntity(new MapEntityDesc { Name = "bat", EditorColor = Microsoft.Xna.Framework.Graphics.Color.White, Frames = 1, FrameTime = 0.1f });
             entity.ResourcePath = "bat";
             entity.Initialize(mainForm, 32);
-            EntityLayer entityLayer = Field<EntityLayer>(mainForm, "entityLayer");
+            EntityLayer entityLayer = Editor.Field<EntityLayer>(mainForm, "entityLayer");
             entityLayer.Add(entity, new Vector2(48, 64), new Vector2(1, 1), "bat1");
-            typeof(MainForm).GetField("prevSelectionRectBounds", BindingFlags.NonPublic | BindingFlags.Instance)
-                .SetValue(mainForm, entityLayer.EntityList[0].BoundingRectangle);
+            Editor.SetField(mainForm, "prevSelectionRectBounds", entityLayer.EntityList[0].BoundingRectangle);
 
-            WhenShown<EntityIDForm>(dialog =>
+            Editor.Answer(dialog =>
             {
-                Assert.Equal("bat1", Find<TextBox>(dialog, "idText").Text);
-                Find<TextBox>(dialog, "idText").Text = "boss";
+                Assert.Equal("bat1", Editor.Find<TextBox>(dialog, "idText").Text);
+                Editor.Find<TextBox>(dialog, "idText").Text = "boss";
                 Click(dialog, "okButton");
             });
-            Call(mainForm, "editEntityIDCMItem_Click", null, EventArgs.Empty);
+            Editor.Menu(mainForm, "editEntityIDCMItem_Click");
+            Assert.Equal("boss", Editor.Save(mainForm).SpawnList[0].ID);
 
-            Assert.Equal("boss", Save(mainForm).SpawnList[0].ID);
+            // An empty ID is refused: MainForm shows what EntityID throws.
+            string message = null;
+            Editor.Answer(dialog =>
+            {
+                Editor.Find<TextBox>(dialog, "idText").Text = "";
+                Click(dialog, "okButton");
+            }, box => message = Editor.Dismiss(box));
+            Editor.Menu(mainForm, "editEntityIDCMItem_Click");
+            Assert.Equal("The entity ID can not be empty.", message);
+            Assert.Equal("boss", entityLayer.EntityList[0].ID);
             mainForm.Close();
         }
 
@@ -229,10 +180,10 @@ namespace Paradigm.Tests
         [Fact]
         public void WorldLightingAndLightsTakeTypedNumbersButNoLetters()
         {
-            MainForm mainForm = Editor();
+            MainForm mainForm = Editor.OpenWithTileset();
             ManageWorldLightForm worldLight = ManageWorldLightForm.CreateInstance(mainForm, mainForm.Map.LightParams);
             worldLight.Show();
-            NumericTextBox ambient = Find<NumericTextBox>(worldLight, "ambientBrightnessText");
+            NumericTextBox ambient = Editor.Find<NumericTextBox>(worldLight, "ambientBrightnessText");
 
             ambient.Text = "2.5";
             Assert.Equal(2.5f, mainForm.Map.LightParams.AmbientBrightness);
@@ -241,12 +192,12 @@ namespace Paradigm.Tests
             Assert.True(Press(ambient, '0'));
             worldLight.Close();
 
-            LightLayer lightLayer = Field<LightLayer>(mainForm, "lightLayer");
+            LightLayer lightLayer = Editor.Field<LightLayer>(mainForm, "lightLayer");
             lightLayer.AddLight(0, 0);
             lightLayer.SelectLight(0);
             ManageLightsForm lights = ManageLightsForm.CreateInstance(mainForm, lightLayer);
             lights.Show();
-            Find<NumericTextBox>(lights, "radiusText").Text = "3";
+            Editor.Find<NumericTextBox>(lights, "radiusText").Text = "3";
             Assert.Equal(3f, lightLayer.LightList[0].Light.Radius);
             lights.Close();
             mainForm.Close();
@@ -255,7 +206,7 @@ namespace Paradigm.Tests
         [Fact]
         public void LayerAddedAndRemovedKeepsTheReservedThreeAtTheEnd()
         {
-            MainForm mainForm = Editor();
+            MainForm mainForm = Editor.OpenWithTileset();
             Tile tile = mainForm.Map.GetTile(0, 0);
             MapEditor.HazardDamage(mainForm.Map, Vector2.Zero);
             MapEditor.TerrainSet(mainForm.Map, Vector2.Zero, 5);
@@ -270,7 +221,7 @@ namespace Paradigm.Tests
             Assert.Equal(reserved, tile.Layers.Skip(4));
             Assert.Equal(4, tile.SourceRectangles.Count);
 
-            Find<ListBox>(dialog, "layersList").SelectedIndex = 0;
+            Editor.Find<ListBox>(dialog, "layersList").SelectedIndex = 0;
             Click(dialog, "removeLayerButton");
             Click(dialog, "removeLayerButton");
             Assert.Equal(3, mainForm.LayerCount);
@@ -283,7 +234,7 @@ namespace Paradigm.Tests
         [Fact]
         public void ResizeMapKeepsTilesInsideAndFillsNewOnesEmpty()
         {
-            MainForm mainForm = Editor();
+            MainForm mainForm = Editor.OpenWithTileset();
             Paint(mainForm, 1, 1, 2, 3);
             MapEditor.HazardDamage(mainForm.Map, new Vector2(1, 1));
 
@@ -307,13 +258,6 @@ namespace Paradigm.Tests
             Assert.False(Press(box, '.'));
             Assert.False(Press(box, 'x'));
             Assert.Equal(1.5m, box.NumericValue);
-        }
-
-        [Fact]
-        public void EntityIdRefusesAnEmptyId()
-        {
-            EntityIDForm form = new EntityIDForm("");
-            Assert.Equal("The entity ID can not be empty.", Assert.Throws<Exception>(() => form.EntityID).Message);
         }
     }
 }

@@ -1,55 +1,32 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
-using System.Xml;
 using Microsoft.Xna.Framework;
-using Microsoft.Xna.Framework.Content.Pipeline.Serialization.Intermediate;
 using Microsoft.Xna.Framework.Graphics;
 using ParadigmCommon;
 using ParadigmEngine;
 using ParadigmEngine.ParticleSystem;
 using ParadigmEngine.TileEngine;
 using Xunit;
+using static Paradigm.Tests.Editor;
 
 namespace Paradigm.Tests
 {
     // The dialogs for resource files (particles, entities, animated tiles), opened on a shown MainForm (Xvfb)
     // as its menus open them; each test works in a group of its own in the folders beside the program.
+    // The dialogs for resource files (particles, entities, animated tiles), opened on a shown MainForm (Xvfb)
+    // as its menus open them; each test works in a group of its own in the folders beside the program.
     public class ResourceDialogTests
     {
-        static readonly string temp = Path.Combine(Path.GetTempPath(), "paradigm-resources-" + Guid.NewGuid());
         static readonly string group = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        static MainForm Editor()
-        {
-            Directory.CreateDirectory(temp);
-            MainForm mainForm = new MainForm();
-            mainForm.Show();
-            Application.DoEvents();
-            return mainForm;
-        }
-
-        static object Call(object target, string method, params object[] args)
-        {
-            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
-        }
-
+        // A context menu's handler; ManageEntitiesForm and ManageAnimatedTilesForm have theirs from ManageResourceForm.
         static void Menu(Form form, string handler)
         {
-            Call(form, handler, null, EventArgs.Empty);
-        }
-
-        static T Field<T>(object target, string field)
-        {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
-        }
-
-        static T Find<T>(Form form, string name) where T : Control
-        {
-            return (T)form.Controls.Find(name, true)[0];
+            Type type = form is ManageResourceForm ? typeof(ManageResourceForm) : form.GetType();
+            type.GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
         }
 
         static void Type(Form form, string textBox, string text)
@@ -57,36 +34,9 @@ namespace Paradigm.Tests
             Find<TextBox>(form, textBox).Text = text;
         }
 
-        // Answers the modal forms the program shows next, one act each, in order.
-        static void Answer(params Action<Form>[] acts)
-        {
-            Queue<Action<Form>> queue = new Queue<Action<Form>>(acts);
-            Form last = null;
-            EventHandler idle = null;
-            idle = (sender, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal && f.Visible);
-                if (form == null || form == last)
-                    return;
-                last = form;
-                if (queue.Count == 1)
-                    Application.Idle -= idle;
-                queue.Dequeue()(form);
-            };
-            Application.Idle += idle;
-        }
-
         static void Ok(Form dialog)
         {
             Find<Button>(dialog, "okButton").PerformClick();
-        }
-
-        // The text of a message box (Mono's MessageBoxForm), which is then closed.
-        static string Dismiss(Form box)
-        {
-            string text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
-            box.Close();
-            return text;
         }
 
         static TreeNode Select(TreeView tree, string path)
@@ -107,27 +57,15 @@ namespace Paradigm.Tests
             Select(tree, group);
         }
 
-        static string Png(string name, int width, int height)
-        {
-            string file = Path.Combine(temp, name + ".png");
-            using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(width, height))
-                bitmap.Save(file, System.Drawing.Imaging.ImageFormat.Png);
-            return file;
-        }
-
-        static T Read<T>(string file)
-        {
-            using (XmlReader reader = XmlReader.Create(file))
-                return IntermediateSerializer.Deserialize<T>(reader, null);
-        }
-
-        // File > Save, then File > Load XML Map of that file.
+        // File > Save, then File > Load XML Map of that file, its tileset picked again.
         static Map SaveAndLoad(MainForm mainForm)
         {
-            string file = Path.Combine(temp, Guid.NewGuid() + ".xml");
+            string file = Path.Combine(Temp, Guid.NewGuid() + ".xml");
             Call(mainForm, "ExportMap", file);
             Answer(box => box.Close());
             Call(mainForm, "LoadMap", file);
+            Call(mainForm, "LoadTexture", Png("tiles", 64, 64));
+            Call(mainForm, "LoadAnimatedTiles");
             return Read<Map>(file);
         }
 
@@ -141,7 +79,7 @@ namespace Paradigm.Tests
         [Fact]
         public void ParticlesAreAddedEditedDeletedPreviewedPlacedAndSaved()
         {
-            MainForm mainForm = Editor();
+            MainForm mainForm = OpenWithTileset();
             ManageParticlesForm form = ManageParticlesForm.CreateInstance(mainForm);
             form.Show();
             Assert.Null(ManageParticlesForm.CreateInstance(mainForm));
@@ -193,7 +131,7 @@ namespace Paradigm.Tests
         [Fact]
         public void EntitiesAreAddedPlacedErasedEditedAndSaved()
         {
-            MainForm mainForm = Editor();
+            MainForm mainForm = OpenWithTileset();
             ManageEntitiesForm form = ManageEntitiesForm.CreateInstance(mainForm);
             form.Show();
             Assert.Null(ManageEntitiesForm.CreateInstance(mainForm));
@@ -243,7 +181,7 @@ namespace Paradigm.Tests
         [Fact]
         public void AnimatedTilesAreAddedDrawnFilledErasedAndSaved()
         {
-            MainForm mainForm = Editor();
+            MainForm mainForm = OpenWithTileset();
             ManageAnimatedTilesForm form = ManageAnimatedTilesForm.CreateInstance(mainForm);
             form.Show();
             Assert.Null(ManageAnimatedTilesForm.CreateInstance(mainForm));
@@ -262,12 +200,16 @@ namespace Paradigm.Tests
             MapEditor.AnimatedTileLayerFill(mainForm.Map, 1, water, mainForm.MapTileWidth, mainForm.MapTileHeight);
             MapEditor.TileErase(mainForm.Map, new Vector2(2, 2), 1);
 
-            Map saved = SaveAndLoad(mainForm);
-            int tiles = mainForm.MapTileWidth * mainForm.MapTileHeight;
-            Assert.Equal(tiles, saved.AnimatedTileList.Count);
-            Assert.Equal(1, saved.AnimatedTileList.Count(t => t.Layer == 0 && t.ID == mainForm.MapTileWidth + 1));
-            Assert.Equal(0, mainForm.Map.GetTile(2, 2).AnimatedTiles.Count);
-            Assert.Equal(2, mainForm.Map.GetTile(1, 1).AnimatedTiles.Count);
+            // An edit reaches the placed tiles.
+            Find<NumericUpDown>(form, "framesUpDown").Value = 2;
+            Menu(form, "updateItemToolStripMenuItem_Click");
+            Assert.Equal(2, mainForm.Map.GetTile(1, 1).AnimatedTiles[0].TileAnimation.FrameCount);
+            Assert.Equal(2, mainForm.SelectedAnimatedTile.TileDesc.Frames);
+
+            Assert.Equal(group + "/water", SaveAndLoad(mainForm).AnimatedTileList[0].TileResource);
+            Assert.Equal(mainForm.MapTileWidth * mainForm.MapTileHeight, mainForm.Map.Tiles.Sum(tile => tile.AnimatedTiles.Count));
+            Assert.Empty(mainForm.Map.GetTile(2, 2).AnimatedTiles);
+            Assert.Equal(new[] { 0, 1 }, mainForm.Map.GetTile(1, 1).AnimatedTiles.Select(tile => tile.Layer));
             CleanUp("Animated Tiles", form, mainForm);
         }
 
@@ -282,13 +224,16 @@ namespace Paradigm.Tests
             Type(dialog, "trajectoryMinYText", "up");
             Assert.Throws<FormatException>(() => dialog.TrajectoryMinValues);
             dialog.Close();
-            Assert.NotNull(NewParticle.CreateInstance());
+            dialog = NewParticle.CreateInstance();
+            Assert.NotNull(dialog);
+            dialog.Show();
+            dialog.Close();
         }
 
         [Fact]
         public void AChangedSpriteChangesTheChecksumAndThePlacedEntity()
         {
-            MainForm mainForm = Editor();
+            MainForm mainForm = OpenWithTileset();
             ManageEntitiesForm form = ManageEntitiesForm.CreateInstance(mainForm);
             form.Show();
             TreeView tree = Find<TreeView>(form, "resourceTree");

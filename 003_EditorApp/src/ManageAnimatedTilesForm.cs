@@ -16,6 +16,7 @@ namespace Paradigm
         /// </summary>
         private ManageAnimatedTilesForm(MainForm mainForm) : base(mainForm, "Animated Tiles", "Animated Tile")
         {
+            InitializeComponent();
             this.FormClosed += delegate { formInstance = null; };
         }
         #endregion
@@ -80,5 +81,19 @@ namespace Paradigm
 
             return null;
         }
+
+        #region Windows Form Designer generated code
+        private void InitializeComponent()
+        {
+            this.SuspendLayout();
+            // 
+            // ManageAnimatedTilesForm
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Name = "ManageAnimatedTilesForm";
+            this.ResumeLayout(false);
+        }
+        #endregion
     }
 }

@@ -158,6 +158,8 @@ namespace Paradigm
             // 
             // ManageEntitiesForm
             // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.Controls.Add(this.label6);
             this.Controls.Add(this.idText);
             this.Controls.Add(this.label7);

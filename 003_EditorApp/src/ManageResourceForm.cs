@@ -399,8 +399,6 @@ namespace Paradigm
             // 
             // ManageResourceForm
             // 
-            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
-            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(470, 250);
             this.Controls.Add(this.label1);
             this.Controls.Add(this.resourceTree);

@@ -217,7 +217,7 @@ namespace Paradigm
         }
         private void terrainBox_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (terrainBox.SelectedIndex != -1)
+            if (terrainBox.SelectedIndex != -1 && terrainBox.SelectedIndex < mainForm.TerrainInfoList.Count)
             {
                 MapSelections.TerrainSelection = terrainBox.SelectedIndex;
                 terrainColorBox.BackColor = ColorHelper.XnaToDrawing(mainForm.TerrainInfoList[terrainBox.SelectedIndex].EditorColor);

@@ -143,7 +143,7 @@ namespace Paradigm
             // The new layer goes before the three reserved ones: hazard, collision, terrain.
             foreach (Tile tile in map.Tiles)
             {
-                tile.Layers.Insert(tile.Layers.Count, -1);
+                tile.Layers.Insert(tile.Layers.Count - 3, -1);
                 tile.FindSourceRectangles();
             }
 

@@ -67,6 +67,10 @@ namespace Paradigm
         {
             InitializeComponent();
 
+            // Beside the ID box, wherever the base form's autoscaling has put it.
+            label4.Location = new System.Drawing.Point(idText.Right + 6, idText.Top + 3);
+            colorButton.Location = new System.Drawing.Point(label4.Right + 6, idText.Top);
+
             idText.KeyPress += new KeyPressEventHandler(idText_KeyPress);
             FormClosed += new FormClosedEventHandler(ManageTerrainForm_FormClosed);
         }
