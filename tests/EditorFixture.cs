@@ -36,9 +36,17 @@ namespace Paradigm.Tests
             return mainForm;
         }
 
+        // A private member of the object's class or of a class it derives from.
+        static T Member<T>(object target, Func<Type, T> find) where T : MemberInfo
+        {
+            for (Type type = target.GetType(); ; type = type.BaseType)
+                if (find(type) != null)
+                    return find(type);
+        }
+
         public static object Call(object target, string method, params object[] args)
         {
-            return target.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(target, args);
+            return Member(target, type => type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance)).Invoke(target, args);
         }
 
         public static void Menu(Form form, string handler)
@@ -48,12 +56,12 @@ namespace Paradigm.Tests
 
         public static T Field<T>(object target, string field)
         {
-            return (T)target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+            return (T)Member(target, type => type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance)).GetValue(target);
         }
 
         public static void SetField(object target, string field, object value)
         {
-            target.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+            Member(target, type => type.GetField(field, BindingFlags.NonPublic | BindingFlags.Instance)).SetValue(target, value);
         }
 
         public static T Find<T>(Form form, string name) where T : Control

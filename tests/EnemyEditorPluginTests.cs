@@ -10,11 +10,6 @@ namespace Paradigm.Tests
 {
     public class EnemyEditorPluginTests
     {
-        static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         static Form OpenEnemyEditor()
         {
             return Application.OpenForms.Cast<Form>().SingleOrDefault(f => f.GetType().FullName == typeof(EnemyEditorMainForm).FullName);
@@ -23,16 +18,12 @@ namespace Paradigm.Tests
         [Fact]
         public void PluginsMenuOfTheEditorOpensTheEnemyEditor()
         {
-            // MainForm loads the DLLs in Plugins under the working directory
-            Directory.CreateDirectory("Plugins");
-            // (a new file, never written over the one an earlier editor has loaded)
-            File.Delete("Plugins/Plugin_EnemyEditor.dll");
-            File.Copy(typeof(EnemyEditorPlugin).Assembly.Location, "Plugins/Plugin_EnemyEditor.dll");
+            // MainForm loads the DLLs in Plugins under the working directory, where the build puts the plug-in.
             MainForm mainForm = new MainForm();
             mainForm.Show();
             Application.DoEvents();
 
-            ToolStripItem item = Field<ToolStripMenuItem>(mainForm, "pluginsToolStripMenuItem").DropDownItems
+            ToolStripItem item = Editor.Field<ToolStripMenuItem>(mainForm, "pluginsToolStripMenuItem").DropDownItems
                 .Cast<ToolStripItem>().Single(i => i.Text == "A World Apart - Enemy Editor");
             Assert.Equal("Provides forms to be used for the creation and editing of enemies", item.ToolTipText);
             item.PerformClick();
@@ -49,8 +40,8 @@ namespace Paradigm.Tests
             string enemies = FileHelper.GetAssemblyDirectory() + "/Enemies";
             new EnemyEditorPlugin().ActivatePlugin();
             Form form = OpenEnemyEditor();
-            TextBox name = Field<TextBox>(form, "nameText");
-            ListBox list = Field<ListBox>(form, "enemiesList");
+            TextBox name = Editor.Field<TextBox>(form, "nameText");
+            ListBox list = Editor.Field<ListBox>(form, "enemiesList");
             int files = Directory.GetFiles(enemies).Length;
 
             // Refused: the message box is shown (closed here by a timer) and nothing is written
@@ -64,31 +55,31 @@ namespace Paradigm.Tests
                 box.Close();
             };
             closer.Start();
-            Field<Button>(form, "saveButton").PerformClick();
+            Editor.Field<Button>(form, "saveButton").PerformClick();
             closer.Stop();
             Assert.Equal("Enemy Editor", refusal);
             Assert.Equal(files, Directory.GetFiles(enemies).Length);
 
             name.Text = "Test Bat";
-            Field<ComboBox>(form, "enemyTypeCombo").SelectedItem = EnemyTypes.Boss;
-            Field<TextBox>(form, "levelText").Text = "7";
-            Field<TextBox>(form, "deathAnimationText").Text = "bat_death";
-            Field<Button>(form, "saveButton").PerformClick();
-            Field<Button>(form, "newButton").PerformClick();
+            Editor.Field<ComboBox>(form, "enemyTypeCombo").SelectedItem = EnemyTypes.Boss;
+            Editor.Field<TextBox>(form, "levelText").Text = "7";
+            Editor.Field<TextBox>(form, "deathAnimationText").Text = "bat_death";
+            Editor.Field<Button>(form, "saveButton").PerformClick();
+            Editor.Field<Button>(form, "newButton").PerformClick();
             Assert.Equal("", name.Text);
             list.SelectedItem = "Test Bat";
-            Assert.Equal(EnemyTypes.Boss, Field<ComboBox>(form, "enemyTypeCombo").SelectedItem);
-            Assert.Equal("7", Field<TextBox>(form, "levelText").Text);
+            Assert.Equal(EnemyTypes.Boss, Editor.Field<ComboBox>(form, "enemyTypeCombo").SelectedItem);
+            Assert.Equal("7", Editor.Field<TextBox>(form, "levelText").Text);
             EnemyInfo saved = FileHelper.DeserializeXMLObject(enemies + "/Test Bat.xml", new EnemyInfo());
             Assert.Equal(new object[] { "Test Bat", EnemyTypes.Boss, 7, "bat_death" },
                 new object[] { saved.Name, saved.EnemyType, saved.Level, saved.DeathAnimation });
 
             // Renamed: saved under the new name only
             name.Text = "Test Vampire Bat";
-            Field<Button>(form, "saveButton").PerformClick();
+            Editor.Field<Button>(form, "saveButton").PerformClick();
             Assert.False(File.Exists(enemies + "/Test Bat.xml"));
 
-            Field<Button>(form, "deleteButton").PerformClick();
+            Editor.Field<Button>(form, "deleteButton").PerformClick();
             Assert.False(File.Exists(enemies + "/Test Vampire Bat.xml"));
             Assert.DoesNotContain("Test Vampire Bat", list.Items.Cast<string>());
             form.Close();

@@ -22,13 +22,6 @@ namespace Paradigm.Tests
     {
         static readonly string group = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
 
-        // A context menu's handler; ManageEntitiesForm and ManageAnimatedTilesForm have theirs from ManageResourceForm.
-        static void Menu(Form form, string handler)
-        {
-            Type type = form is ManageResourceForm ? typeof(ManageResourceForm) : form.GetType();
-            type.GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, EventArgs.Empty });
-        }
-
         static void Type(Form form, string textBox, string text)
         {
             Find<TextBox>(form, textBox).Text = text;

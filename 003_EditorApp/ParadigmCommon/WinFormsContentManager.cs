@@ -1,6 +1,7 @@
 #region Using Statements
 using System;
 using System.Collections.Generic;
+using System.IO;
 using Microsoft.Xna.Framework.Content;
 #endregion
 
@@ -30,6 +31,7 @@ namespace ParadigmCommon
         public T LoadContent<T>(string file, string importer, string processor, out string error, bool rebuild, bool useCache)
         {
             error = null;
+            file = Path.GetFullPath(file);
             object cached;
             if (useCache && cache.TryGetValue(file, out cached) && cached is T)
                 return (T)cached;
@@ -57,7 +59,7 @@ namespace ParadigmCommon
 
         public void UpdateCache<T>(string file, T content)
         {
-            cache[file] = content;
+            cache[Path.GetFullPath(file)] = content;
         }
     }
 }

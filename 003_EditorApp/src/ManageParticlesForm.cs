@@ -39,7 +39,11 @@ namespace Paradigm
             this.particlesTree.MouseUp += new MouseEventHandler(particlesTree_MouseUp);
             this.FormClosed += new FormClosedEventHandler(ManageParticlesForm_FormClosed);
             EventHandler eh = delegate { xnaPreview.Invalidate(); };
-            Application.Idle += eh;
+            // A timer, not Application.Idle: under Mono an idle loop of invalidations starves the other windows' painting.
+            Timer previewTimer = new Timer(components);
+            previewTimer.Interval = 15;
+            previewTimer.Tick += eh;
+            previewTimer.Start();
 
             timer = new System.Diagnostics.Stopwatch();
             lastUpdate = new TimeSpan();

@@ -1383,7 +1383,7 @@ namespace Paradigm
                         tempMap.Layers[layerNum][rowNum] += tile.Layers[layerNum] + ",";
 
                         // Save animated tiles.
-                        for (int aniTileNum = 0; aniTileNum < tile.AnimatedTiles.Count; aniTileNum++)
+                        for (int aniTileNum = 0; layerNum == 0 && aniTileNum < tile.AnimatedTiles.Count; aniTileNum++)
                         {
                             animatedTileInfo = new AnimatedTileInfo();
                             animatedTileInfo.ID = tile.ID;

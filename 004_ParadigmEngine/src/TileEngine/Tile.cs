@@ -120,7 +120,8 @@ namespace ParadigmEngine.TileEngine
         {
             for (int i = 0; i < animatedTiles.Count; i++)
             {
-                animatedTiles[i].Update(tileDesc, animationTex);
+                if (animatedTiles[i].TileDesc.Name == tileDesc.Name)
+                    animatedTiles[i].Update(tileDesc, animationTex);
             }
         }
 
