@@ -252,8 +252,12 @@ namespace Paradigm.Tests
                     check(item.DropDownItems, on);
                 }
             };
+            // An item with a submenu is checked by its click too.
+            ToolStripMenuItem lightControls = Editor.Field<ToolStripMenuItem>(mainForm, "showLightLayerToolStripMenuItem");
+            lightControls.PerformClick();
+            Assert.True(lightControls.Checked);
+
             mainForm.TerrainInfoList.Add(new TerrainInfo { ID = 0, Name = "grass" });
-            Brush(mainForm, "Terrain Draw");
             check(view.DropDownItems, true);
             Draw(mainForm);
             Editor.Field<ToolStripMenuItem>(mainForm, "useDeferredRendererToolStripMenuItem").PerformClick();

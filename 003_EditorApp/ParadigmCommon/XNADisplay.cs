@@ -46,9 +46,5 @@ namespace ParadigmCommon
             if (graphicsDevice != null && OnDraw != null)
                 OnDraw(this, e);
         }
-
-        protected override void OnPaintBackground(PaintEventArgs pevent)
-        {
-        }
     }
 }

@@ -94,6 +94,12 @@ namespace Paradigm
 
             toolStrip1.MouseEnter += new EventHandler(toolStrip1_MouseEnter);
 
+            // Mono opens the submenu of a clicked item without checking it, as Windows does.
+            if (Type.GetType("Mono.Runtime") != null)
+                foreach (ToolStripMenuItem item in new ToolStripMenuItem[] { showTerrainLayerToolStripMenuItem, showSpawnLayerToolStripMenuItem,
+                    showParticleEmittersToolStripMenuItem, showTileGridToolStripMenuItem, showLightLayerToolStripMenuItem })
+                    item.Click += (object sender, EventArgs e) => { ((ToolStripMenuItem)sender).Checked ^= true; };
+
             hScrollBar1.Scroll += (object sender, ScrollEventArgs e) => { xnaDisplay.Invalidate(); };
             vScrollBar1.Scroll += (object sender, ScrollEventArgs e) => { xnaDisplay.Invalidate(); };
 
