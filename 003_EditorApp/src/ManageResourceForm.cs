@@ -320,6 +320,7 @@ namespace Paradigm
             // 
             this.frameTimeUpDown.DecimalPlaces = 2;
             this.frameTimeUpDown.Increment = new decimal(new int[] { 5, 0, 0, 131072 });
+            this.frameTimeUpDown.Minimum = new decimal(new int[] { 1, 0, 0, 131072 });
             this.frameTimeUpDown.Location = new System.Drawing.Point(315, 103);
             this.frameTimeUpDown.Name = "frameTimeUpDown";
             this.frameTimeUpDown.Size = new System.Drawing.Size(143, 20);
