@@ -239,6 +239,34 @@ namespace Paradigm.Tests
         }
 
         [Fact]
+        public void DeletingThePickedEventOrTerrainLeavesNonePickedSoEventDrawWarns()
+        {
+            MainForm mainForm = Editor.OpenWithTileset();
+            MapSelectionsForm selections = MapSelectionsForm.CreateInstance(mainForm);
+            selections.Show();
+            foreach (string box in new[] { "eventsBox", "terrainBox" })
+            {
+                Form dialog = box == "eventsBox" ? (Form)ManageEventsForm.CreateInstance(mainForm) : ManageTerrainForm.CreateInstance(mainForm);
+                dialog.Show();
+                Editor.Find<TextBox>(dialog, "nameText").Text = "Boom";
+                Editor.Find<TextBox>(dialog, "idText").Text = "9";
+                Editor.Find<Button>(dialog, "addButton").PerformClick();
+                Editor.Find<ComboBox>(selections, box).SelectedIndex = 0;
+                Editor.Find<ListBox>(dialog, "infoList").SelectedIndex = 0;
+                Editor.Find<Button>(dialog, "deleteButton").PerformClick();
+                dialog.Close();
+            }
+            Assert.Equal(-1, MapSelections.TerrainSelection);
+
+            string message = null;
+            Editor.Answer(box => message = Editor.Dismiss(box));
+            Brush(mainForm, "Event Region Draw", new Point(1, 1));
+            Assert.StartsWith("Please select an event", message);
+            selections.Close();
+            mainForm.Close();
+        }
+
+        [Fact]
         public void ViewTogglesAndDeferredRendererDrawWithoutError()
         {
             MainForm mainForm = Editor.OpenWithTileset();

@@ -62,6 +62,7 @@ namespace Paradigm
         public static void UpdateTerrain()
         {
             terrainList.Clear();
+            terrainSelection = -1;
 
             foreach (ParadigmEngine.TileEngine.TerrainInfo terrain in mainForm.TerrainInfoList)
                 terrainList.Add(terrain.ID + ": " + terrain.Name);
@@ -73,6 +74,7 @@ namespace Paradigm
         public static void UpdateShaders()
         {
             shaderList.Clear();
+            shaderSelection = -1;
 
             foreach (ParadigmEngine.TileEngine.ShaderRegionInfo shaderRegion in mainForm.ShaderRegionInfoList)
                 shaderList.Add(shaderRegion.id + ": " + shaderRegion.effectName);
@@ -84,6 +86,7 @@ namespace Paradigm
         public static void UpdateEvents()
         {
             eventList.Clear();
+            eventSelection = -1;
 
             foreach (ParadigmEngine.TileEngine.MapEventInfo mapEvent in mainForm.EventInfoList)
                 eventList.Add(mapEvent.eventName);
