@@ -104,9 +104,16 @@ namespace Paradigm
             vScrollBar1.Scroll += (object sender, ScrollEventArgs e) => { xnaDisplay.Invalidate(); };
 
             // A timer, not Application.Idle: under Mono an idle loop of invalidations starves the form's own painting.
+            // It waits while a modal form is up, as Idle does in a Windows message box; else a brush's warning shows again each tick.
             Timer redrawTimer = new Timer();
             redrawTimer.Interval = 15;
-            redrawTimer.Tick += (object sender, EventArgs args) => { xnaDisplay.Invalidate(); };
+            redrawTimer.Tick += (object sender, EventArgs args) =>
+            {
+                foreach (Form form in Application.OpenForms)
+                    if (form.Modal)
+                        return;
+                xnaDisplay.Invalidate();
+            };
             redrawTimer.Tick += (object sender, EventArgs args) => { tileSelectionBox.Invalidate(); };
             redrawTimer.Start();
 
