@@ -16,8 +16,6 @@ namespace Paradigm.Tests
 {
     // The dialogs for resource files (particles, entities, animated tiles), opened on a shown MainForm (Xvfb)
     // as its menus open them; each test works in a group of its own in the folders beside the program.
-    // The dialogs for resource files (particles, entities, animated tiles), opened on a shown MainForm (Xvfb)
-    // as its menus open them; each test works in a group of its own in the folders beside the program.
     public class ResourceDialogTests
     {
         static readonly string group = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
