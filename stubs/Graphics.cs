@@ -113,7 +113,7 @@ namespace Microsoft.Xna.Framework.Graphics
         public bool AlphaBlendEnable { get; set; }
     }
 
-    public class GraphicsDevice
+    public class GraphicsDevice : IDisposable
     {
         public GraphicsDevice(int backBufferWidth, int backBufferHeight)
         {
@@ -132,6 +132,8 @@ namespace Microsoft.Xna.Framework.Graphics
         public void Clear(ClearOptions options, Color color, float depth, int stencil) { }
 
         public void SetRenderTarget(int renderTargetIndex, RenderTarget2D renderTarget) { }
+
+        public void Dispose() { }
     }
 
     public class DepthStencilBuffer

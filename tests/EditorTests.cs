@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Windows.Forms;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -76,6 +77,11 @@ namespace Paradigm.Tests
             pick(5, 5, 40, 40);
             Assert.True(Editor.Field<bool>(mainForm, "selectedMultipleTiles"));
             Assert.Equal(new Rectangle(0, 0, 64, 64), selected.SourceRect);
+
+            // A tileset changed on disk is read anew when it is loaded again.
+            Editor.Call(mainForm, "LoadTexture", Editor.Png("changed", 64, 64));
+            Editor.Call(mainForm, "LoadTexture", Editor.Png("changed", 96, 64));
+            Assert.Equal(96, mainForm.Map.TilesetWidth);
             mainForm.Close();
         }
 
@@ -264,6 +270,33 @@ namespace Paradigm.Tests
             Assert.StartsWith("Please select an event", message);
             selections.Close();
             mainForm.Close();
+        }
+
+        [Fact]
+        public void TreeViewSerializesRootsOfOneNameBackInOrder()
+        {
+            SerializableTreeView tree = new SerializableTreeView();
+            tree.Nodes.Add("group").Tag = "first";
+            tree.Nodes.Add("group").Tag = "second";
+            MemoryStream stream = new MemoryStream();
+            tree.Serialize(stream, new BinaryFormatter());
+            stream.Position = 0;
+            tree.Deserialize(stream, new BinaryFormatter());
+            Assert.Equal(new[] { "first", "second" }, tree.Nodes.Cast<TreeNode>().Select(node => node.Tag));
+        }
+
+        [Fact]
+        public void ScrollablePictureBoxShowsANewImageAndItsScrollSize()
+        {
+            Form form = new Form();
+            ScrollablePictureBox picture = new ScrollablePictureBox { Size = new System.Drawing.Size(50, 50) };
+            form.Controls.Add(picture);
+            form.Show();
+            Application.DoEvents();
+            picture.Image = new System.Drawing.Bitmap(200, 100);
+            Application.DoEvents();
+            Assert.Equal(new System.Drawing.Size(200, 100), picture.AutoScrollMinSize);
+            form.Close();
         }
 
         [Fact]

@@ -18,8 +18,18 @@ namespace Paradigm.Tests
         [Fact]
         public void PluginsMenuOfTheEditorOpensTheEnemyEditor()
         {
-            // MainForm loads the DLLs in Plugins under the working directory, where the build puts the plug-in.
-            MainForm mainForm = new MainForm();
+            // MainForm loads the DLLs in Plugins beside the program, where the build puts the plug-in, whatever the working directory.
+            string workingDirectory = Directory.GetCurrentDirectory();
+            Directory.SetCurrentDirectory(Path.GetTempPath());
+            MainForm mainForm;
+            try
+            {
+                mainForm = new MainForm();
+            }
+            finally
+            {
+                Directory.SetCurrentDirectory(workingDirectory);
+            }
             mainForm.Show();
             Application.DoEvents();
 

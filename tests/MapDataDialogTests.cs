@@ -200,6 +200,13 @@ namespace Paradigm.Tests
             Editor.Find<NumericTextBox>(lights, "radiusText").Text = "3";
             Assert.Equal(3f, lightLayer.LightList[0].Light.Radius);
             lights.Close();
+
+            // The closed form no longer hears the layer; a light added after a removal takes an ID of its own.
+            Assert.Null(Editor.Field<DataUpdatedEvent>(lightLayer, "LightsUpdated"));
+            lightLayer.AddLight(5, 5);
+            lightLayer.RemoveLight(0);
+            lightLayer.AddLight(9, 9);
+            Assert.Equal(new[] { 1, 2 }, lightLayer.LightList.Select(light => light.Light.ID));
             mainForm.Close();
         }
 

@@ -3,7 +3,9 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using System.Xml;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Content.Pipeline.Serialization.Intermediate;
 using Microsoft.Xna.Framework.Graphics;
 using ParadigmCommon;
 using ParadigmEngine;
@@ -48,11 +50,18 @@ namespace Paradigm.Tests
             Select(tree, group);
         }
 
-        // File > Save, then File > Load XML Map of that file, its tileset picked again.
-        static Map SaveAndLoad(MainForm mainForm)
+        // File > Save, then File > Load XML Map of that file (changed as given first), its tileset picked again.
+        static Map SaveAndLoad(MainForm mainForm, Action<Map> change = null)
         {
             string file = Path.Combine(Temp, Guid.NewGuid() + ".xml");
             Call(mainForm, "ExportMap", file);
+            if (change != null)
+            {
+                Map map = Read<Map>(file);
+                change(map);
+                using (XmlWriter writer = XmlWriter.Create(file))
+                    IntermediateSerializer.Serialize(writer, map, null);
+            }
             Answer(box => box.Close());
             Call(mainForm, "LoadMap", file);
             Call(mainForm, "LoadTexture", Png("tiles", 64, 64));
@@ -116,6 +125,18 @@ namespace Paradigm.Tests
             Assert.Equal(group + "/flame", saved.ParticleEmitterList.Single().EmitterResource);
             Assert.Equal(new Vector2(2, 3), particleLayer.EmitterList.Single().TilePosition);
             Assert.Equal(3, particleLayer.EmitterList.Single().ParticleDesc.SizeRange.Y);
+
+            // Renamed, the particle is picked from its new file; Edit Group renames the folder where it stands.
+            Select(tree, group + "/flame");
+            Answer(dialog => { Type(dialog, "nameText", "blaze"); Ok(dialog); });
+            Menu(form, "entityCmEditToolStripMenuItem_Click");
+            Assert.Equal(group + "/blaze", mainForm.SelectedEmitter.ResourcePath);
+            Assert.True(File.Exists(folder + "/blaze.xml"));
+            Select(tree, group);
+            Answer(dialog => { Type(dialog, "groupNameText", group + "b"); Ok(dialog); });
+            Call(form, "EditGroup");
+            Assert.True(File.Exists(folder + "b/blaze.xml"));
+            Directory.Move(folder + "b", folder);
             CleanUp("Particles", form, mainForm);
         }
 
@@ -166,6 +187,18 @@ namespace Paradigm.Tests
             Map saved = SaveAndLoad(mainForm);
             Assert.Equal(new[] { group + "/hero", group + "/slime" }, saved.SpawnList.Select(s => s.EntityResource).OrderBy(r => r));
             Assert.Equal(ids.OrderBy(id => id), entityLayer.EntityList.Select(e => e.ID).OrderBy(id => id));
+
+            // A spawn whose file is gone is left out, and the next spawn of the resource before reuses that one.
+            string resource = null;
+            SaveAndLoad(mainForm, map =>
+            {
+                MapEntityInfo spawn = map.SpawnList[0];
+                resource = spawn.EntityResource;
+                map.SpawnList.Insert(0, new MapEntityInfo { ID = "gone", EntityResource = group + "/gone", SpawnTile = spawn.SpawnTile, SpawnPoint = spawn.SpawnPoint });
+                map.SpawnList.Insert(2, new MapEntityInfo { ID = "twin", EntityResource = resource, SpawnTile = spawn.SpawnTile, SpawnPoint = spawn.SpawnPoint });
+            });
+            Assert.Equal(3, entityLayer.EntityList.Count);
+            Assert.Equal(resource, entityLayer.EntityList.Single(e => e.ID == "twin").ResourcePath);
             CleanUp("Entities", form, mainForm);
         }
 
@@ -201,6 +234,12 @@ namespace Paradigm.Tests
             Assert.Equal(mainForm.MapTileWidth * mainForm.MapTileHeight, mainForm.Map.Tiles.Sum(tile => tile.AnimatedTiles.Count));
             Assert.Empty(mainForm.Map.GetTile(2, 2).AnimatedTiles);
             Assert.Equal(new[] { 0, 1 }, mainForm.Map.GetTile(1, 1).AnimatedTiles.Select(tile => tile.Layer));
+
+            // A tile whose file is gone is left out, and the ones after it load; a resized map keeps them when saved.
+            SaveAndLoad(mainForm, map => map.AnimatedTileList.Insert(0, new AnimatedTileInfo { ID = 0, TileResource = group + "/gone" }));
+            Assert.Equal(mainForm.MapTileWidth * mainForm.MapTileHeight, mainForm.Map.Tiles.Sum(tile => tile.AnimatedTiles.Count));
+            mainForm.ResizeMap(2, 2);
+            Assert.Equal(5, Save(mainForm).AnimatedTileList.Count);
             CleanUp("Animated Tiles", form, mainForm);
         }
 

@@ -26,14 +26,14 @@ namespace ParadigmCommon
         /// <summary>
         /// Loads a file. On failure returns default and puts the message in error, which is null on success.
         /// </summary>
-        /// <param name="rebuild">Read the file again even if it was built before</param>
+        /// <param name="rebuild">Read the file again even if it was built or cached before</param>
         /// <param name="useCache">Answer from, and keep the result in, the cache by file</param>
         public T LoadContent<T>(string file, string importer, string processor, out string error, bool rebuild, bool useCache)
         {
             error = null;
             file = Path.GetFullPath(file);
             object cached;
-            if (useCache && cache.TryGetValue(file, out cached) && cached is T)
+            if (useCache && !rebuild && cache.TryGetValue(file, out cached) && cached is T)
                 return (T)cached;
 
             try

@@ -8,12 +8,13 @@ using Microsoft.Xna.Framework.Graphics;
 namespace ParadigmCommon
 {
     /// <summary>
-    /// A control that owns a GraphicsDevice: raises OnInitialize once it is created and OnDraw on each paint.
+    /// A control that owns a GraphicsDevice: raises OnInitialize once it is created and OnDraw on each paint, one at a time.
     /// </summary>
     public class XNADisplay : Control
     {
         private GraphicsDevice graphicsDevice;
         private ServiceContainer services = new ServiceContainer();
+        private bool drawing;
 
         public event EventHandler OnInitialize;
         public event EventHandler OnDraw;
@@ -43,8 +44,27 @@ namespace ParadigmCommon
 
         protected override void OnPaint(PaintEventArgs e)
         {
-            if (graphicsDevice != null && OnDraw != null)
-                OnDraw(this, e);
+            // A message box that a draw shows lets paints in; the draw under way finishes before another starts.
+            if (graphicsDevice != null && OnDraw != null && !drawing)
+            {
+                drawing = true;
+                try
+                {
+                    OnDraw(this, e);
+                }
+                finally
+                {
+                    drawing = false;
+                }
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && graphicsDevice != null)
+                graphicsDevice.Dispose();
+
+            base.Dispose(disposing);
         }
     }
 }

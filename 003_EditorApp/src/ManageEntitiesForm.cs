@@ -75,6 +75,7 @@ namespace Paradigm
             colorDialog.Color = colorButton.BackColor;
             colorDialog.ShowDialog();
             colorButton.BackColor = colorDialog.Color;
+            colorDialog.Dispose();
         }
         #endregion
 

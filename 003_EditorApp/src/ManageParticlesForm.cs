@@ -237,16 +237,19 @@ namespace Paradigm
                         p.TrajectoryMax = particle.TrajectoryMaxValues;
                         p.Type = particle.Type;
                         p.SizeRange = particle.SizeRange;
-                        string fname = FileHelper.GetAssemblyDirectory() + "/" + selectedNode.FullPath + "/" + p.Name + ".xml";
-                        if (!ResourceTree.ConfirmOverwrite(fname, p.Name))
+                        string fname = FileHelper.GetAssemblyDirectory() + "/" + selectedNode.Parent.FullPath + "/" + p.Name + ".xml";
+                        if (p.Name != selectedNode.Text && !ResourceTree.ConfirmOverwrite(fname, p.Name))
+                        {
+                            particle.Dispose();
                             return;
+                        }
                         SerializeParticle(p, selectedNode.Parent);
 
                         this.selectedParticleEmitter = new ParticleEmitter(this.particleManager, Vector2.Zero, p);  
                         
-                        selectedParticleEmitter.ResourcePath = selectedNode.FullPath.Remove(0, particlesTree.Nodes[0].Text.Length + 1);
+                        selectedParticleEmitter.ResourcePath = (selectedNode.Parent.FullPath + "/" + p.Name).Remove(0, particlesTree.Nodes[0].Text.Length + 1);
                         this.mainForm.SelectedEmitter = new ParticleEmitter(this.mainForm.ParticleManager, Vector2.Zero, p);
-                        this.mainForm.SelectedEmitter.ResourcePath = selectedNode.FullPath.Remove(0, particlesTree.Nodes[0].Text.Length + 1);
+                        this.mainForm.SelectedEmitter.ResourcePath = selectedParticleEmitter.ResourcePath;
                         this.mainForm.UpdateParticleLayer(p);
 
                         InitializeTree();
@@ -259,6 +262,7 @@ namespace Paradigm
                     }
 
                 }
+                particle.Dispose();
             }
         }
 
@@ -277,7 +281,7 @@ namespace Paradigm
                 {
                     string assemblyFolder = FileHelper.GetAssemblyDirectory();
                     string particleDirectory = assemblyFolder + "/" + selectedNode.FullPath;
-                    string newPath = assemblyFolder + "/" + group.GroupName;
+                    string newPath = Path.GetDirectoryName(particleDirectory) + "/" + group.GroupName;
 
                     System.IO.Directory.Move(particleDirectory, newPath);
                     InitializeTree();
@@ -287,6 +291,7 @@ namespace Paradigm
                     MessageBox.Show(ex.Message);
                 }
             }
+            group.Dispose();
         }
 
         /// <summary>

@@ -100,7 +100,8 @@ namespace Paradigm
                     string error;
                     MainForm.ContentManager.UpdateCache<Texture2D>(assemblyFolder + texture,
                         MainForm.ContentManager.LoadContent<Texture2D>(assemblyFolder + texture, null, null, out error, true, false));
-                    checksum = BitConverter.ToString(MD5.Create().ComputeHash(File.ReadAllBytes(assemblyFolder + texture))).Replace("-", "");
+                    using (MD5 md5 = MD5.Create())
+                        checksum = BitConverter.ToString(md5.ComputeHash(File.ReadAllBytes(assemblyFolder + texture))).Replace("-", "");
                 }
 
                 SaveItem(file, texture, checksum, edit);
@@ -151,6 +152,7 @@ namespace Paradigm
                 string assemblyFolder = FileHelper.GetAssemblyDirectory();
                 textureText.Text = fileDialog.FileName.StartsWith(assemblyFolder + "/") ? fileDialog.FileName.Substring(assemblyFolder.Length) : fileDialog.FileName;
             }
+            fileDialog.Dispose();
         }
 
         /// <summary>

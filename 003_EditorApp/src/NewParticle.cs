@@ -25,7 +25,7 @@ namespace Paradigm
         private NewParticle()
         {
             InitializeComponent();
-            this.FormClosed += delegate { formInstance = null; };
+            this.FormClosed += delegate { if (formInstance == this) formInstance = null; };
         }
 
         /// <summary>

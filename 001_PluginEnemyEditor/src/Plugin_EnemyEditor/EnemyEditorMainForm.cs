@@ -139,9 +139,12 @@ namespace A_World_Apart_EnemyEditor
                 return;
             }
 
+            // Renamed in case only: where file names ignore case the old file is the new one, so it goes before the save
+            if (loadedName != null && loadedName != info.Name && string.Equals(loadedName, info.Name, StringComparison.OrdinalIgnoreCase))
+                File.Delete(EnemyFile(loadedName));
             FileHelper.SerializeXMLObject<EnemyInfo>(info, EnemyFile(info.Name));
             // Renamed: the enemy now lives in the file of its new name only
-            if (loadedName != null && loadedName != info.Name)
+            if (loadedName != null && !string.Equals(loadedName, info.Name, StringComparison.OrdinalIgnoreCase))
                 File.Delete(EnemyFile(loadedName));
 
             UpdateList();

@@ -50,7 +50,7 @@ namespace Paradigm
         {
             foreach (TreeNode node in Nodes)
             {
-                info.AddValue(node.FullPath, node);
+                info.AddValue(node.Index.ToString(), node);
             }
         }
 

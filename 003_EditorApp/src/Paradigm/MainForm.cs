@@ -104,7 +104,7 @@ namespace Paradigm
             vScrollBar1.Scroll += (object sender, ScrollEventArgs e) => { xnaDisplay.Invalidate(); };
 
             // A timer, not Application.Idle: under Mono an idle loop of invalidations starves the form's own painting.
-            // It waits while a modal form is up, as Idle does in a Windows message box; else a brush's warning shows again each tick.
+            // It waits while a modal form is up, as Idle does in a Windows message box.
             Timer redrawTimer = new Timer();
             redrawTimer.Interval = 15;
             redrawTimer.Tick += (object sender, EventArgs args) =>
@@ -425,6 +425,7 @@ namespace Paradigm
 
         SelectionReticle selectionReticle;
         Rectangle prevSelectionRectBounds = new Rectangle();
+        Texture2D xnaBorder;
 
         ParticleEmitter selectedEmitter;
         Texture2D particleTexture;
@@ -1046,7 +1047,8 @@ namespace Paradigm
 
         void HighlightSelectedTiles(SpriteBatch spriteBatch)
         {
-            Texture2D xnaBorder = RuntimeTexture.CreateRectangle(GraphicsDevice, mapTileSize, mapTileSize, new Color(0, 169, 235, 100));
+            if (xnaBorder == null || xnaBorder.Width != mapTileSize)
+                xnaBorder = RuntimeTexture.CreateRectangle(GraphicsDevice, mapTileSize, mapTileSize, new Color(0, 169, 235, 100));
             for (int y = 0; y < mapTileHeight; y++)
             {
                 for (int x = 0; x < mapTileWidth; x++)
@@ -1128,8 +1130,9 @@ namespace Paradigm
                 }
                 else
                 {
-                    if (entityLayer.EntityList[spawnNum - 1] != null && entityLayer.EntityList[spawnNum - 1].Animation != null)
-                        tempEntity = entityLayer.EntityList[spawnNum - 1];
+                    int lastEntity = entityLayer.EntityList.Count - 1;
+                    if (entityLayer.EntityList[lastEntity] != null && entityLayer.EntityList[lastEntity].Animation != null)
+                        tempEntity = entityLayer.EntityList[lastEntity];
                 }
 
                 if (tempEntity != null && tempEntity.Animation != null)
@@ -1233,9 +1236,9 @@ namespace Paradigm
                 }
                 else
                 {
-                    if (animatedTileList[tileNum - 1] != null)
+                    if (animatedTileList[animatedTileList.Count - 1] != null)
                     {
-                        tempTile = animatedTileList[tileNum - 1].Clone();
+                        tempTile = animatedTileList[animatedTileList.Count - 1].Clone();
                         tempTile.ResourcePath = tileFile;
                         tempTile.WorldPosition = map.AnimatedTileList[tileNum].SpawnPoint;
                         tempTile.TilePosition = map.AnimatedTileList[tileNum].SpawnTile;
@@ -1711,7 +1714,11 @@ namespace Paradigm
                 AnimatedTileInfo tempTile = map.AnimatedTileList[tileNum];
                 Point tilePoint = new Point((int)tempTile.SpawnTile.X, (int)tempTile.SpawnTile.Y);
                 if (tileBounds.Contains(tilePoint))
+                {
+                    // Its tile's number in the new width
+                    tempTile.ID = tilePoint.Y * width + tilePoint.X;
                     tempAniTiles.Add(tempTile);
+                }
             }
 
             newMap.AnimatedTileList = new List<AnimatedTileInfo>();
@@ -1767,6 +1774,8 @@ namespace Paradigm
             newMap.Initialize();
 
             map = newMap;
+
+            LoadAnimatedTiles();
         }
         #endregion
 
@@ -2009,7 +2018,8 @@ namespace Paradigm
         #region Main Form Plugin Loading
         void LoadPlugins()
         {
-            string[] pluginFiles = Directory.GetFiles("Plugins", "*.dll");
+            string pluginDirectory = FileHelper.GetAssemblyDirectory() + "/Plugins";
+            string[] pluginFiles = Directory.Exists(pluginDirectory) ? Directory.GetFiles(pluginDirectory, "*.dll") : new string[0];
 
             foreach (string file in pluginFiles)
             {
@@ -2035,7 +2045,7 @@ namespace Paradigm
 
                             ParadigmPlugin tempPlugin = new ParadigmPlugin(plugin as IParadigmPlugin, displayName, description);
 
-                            pluginAssemblies.Add(System.IO.Path.GetFullPath(FileHelper.GetAssemblyDirectory() + "/" + file));
+                            pluginAssemblies.Add(System.IO.Path.GetFullPath(file));
 
                             loadedPlugins.Add(tempPlugin);
                         }

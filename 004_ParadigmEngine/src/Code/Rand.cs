@@ -6,7 +6,7 @@ namespace ParadigmEngine
 {
     public class Rand
     {
-        public static System.Random random;
+        public static System.Random random = new System.Random();
 
         public static float GetRandomFloat(float fMin, float fMax) {
             return (float)random.NextDouble() * (fMax - fMin) + fMin;
@@ -34,7 +34,6 @@ namespace ParadigmEngine
         public static string RandomString(int size, bool lowerCase)
         {
             var builder = new StringBuilder();
-            var random = new System.Random();
             for (var i = 0; i < size; i++)
             {
                 var ch = Convert.ToChar(Convert.ToInt32(Math.Floor(26 * random.NextDouble() + 65)));

@@ -58,7 +58,7 @@ namespace MapPatcher
                 if (!fileValid)
                 {
                     File.Copy(fileName, fileName + ".bak");
-                    File.WriteAllText(fileName, newFile.ToString(), Encoding.Default);
+                    File.WriteAllText(fileName, newFile.ToString(), Encoding.UTF8);
                     result = "File Patched";
                 }
                 else

@@ -105,7 +105,9 @@ namespace Paradigm
         }
         public void AddLight(int x, int y)
         {
-            int id = lightList.Count;
+            int id = 0;
+            foreach (MapLight mapLight in lightList)
+                id = Math.Max(id, mapLight.Light.ID + 1);
             Vector3 position = new Vector3(x, y, 0);
             Vector4 color = new Vector4(1, 1, 1, 1);
             float range = 3;

@@ -92,6 +92,7 @@ namespace Paradigm
             colorDialog.Color = colorButton.BackColor;
             colorDialog.ShowDialog();
             colorButton.BackColor = colorDialog.Color;
+            colorDialog.Dispose();
         }
 
         protected override List<TerrainInfo> Entries

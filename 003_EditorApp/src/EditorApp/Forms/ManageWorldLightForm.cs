@@ -218,6 +218,7 @@ namespace Paradigm
             colorDialog.ShowDialog();
             
             colorImage.BackColor = colorDialog.Color;
+            colorDialog.Dispose();
             lightParams.AmbientColor = ColorHelper.DrawingToVec4(colorImage.BackColor);
         }
         private void ambientBrightnessText_TextChanged(object sender, EventArgs e)

@@ -316,6 +316,7 @@ namespace Paradigm
             colorDialog.Color = bgColorButton.BackColor;
             colorDialog.ShowDialog();
             bgColorButton.BackColor = colorDialog.Color;
+            colorDialog.Dispose();
         }
 
         private void okButton_Click(object sender, EventArgs e)

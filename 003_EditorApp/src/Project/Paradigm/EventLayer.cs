@@ -9,10 +9,14 @@ namespace Paradigm
 {
     public class EventLayer : Layer
     {
+        private Texture2D regionTexture;
+
         public EventLayer(MainForm MainForm, GraphicsDevice GraphicsDevice) : base()
         {
             mainForm = MainForm;
             graphicsDevice = GraphicsDevice;
+
+            regionTexture = RuntimeTexture.CreateRectangle(graphicsDevice, 1, 1, new Color(255, 0x8a, 0xf8, 0x64));
         }
 
         public void Draw(List<MapEventInfo> mapEventInfoList, SpriteBatch spriteBatch, SpriteFont spriteFont)
@@ -21,12 +25,7 @@ namespace Paradigm
             {
                 if (mapEventInfo.boundingBox != Rectangle.Empty)
                 {
-                    Texture2D rectRuntimeTex = RuntimeTexture.CreateRectangle(graphicsDevice,
-                                                                              mapEventInfo.boundingBox.Width,
-                                                                              mapEventInfo.boundingBox.Height,
-                                                                              new Color(255, 0x8a, 0xf8, 0x64));
-
-                    spriteBatch.Draw(rectRuntimeTex, mapEventInfo.boundingBox, Color.White);
+                    spriteBatch.Draw(regionTexture, mapEventInfo.boundingBox, Color.White);
 
                     if (mapEventInfo.boundingBox.Height > mapEventInfo.boundingBox.Width)
                         spriteBatch.DrawString(spriteFont, mapEventInfo.eventName + " - " + mapEventInfo.id,

@@ -105,7 +105,10 @@ namespace Paradigm
             {                
                 // mouse goes down and right                
                 if (mouseX > mouseRecOrigin.X)
+                {
+                    mouseRec.X = (int)mouseRecOrigin.X;
                     mouseRec.Width = mouseX - mouseRec.X;
+                }
                 // mouse goes up and left    
                 else
                 {
@@ -114,7 +117,10 @@ namespace Paradigm
                 }
 
                 if (mouseY > mouseRecOrigin.Y)
+                {
+                    mouseRec.Y = (int)mouseRecOrigin.Y;
                     mouseRec.Height = mouseY - mouseRec.Y;
+                }
                 else
                 {
                     mouseRec.Height = (int)mouseRecOrigin.Y - mouseY;

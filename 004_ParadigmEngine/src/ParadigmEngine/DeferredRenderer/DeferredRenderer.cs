@@ -91,6 +91,9 @@ namespace ParadigmEngine.DeferredRenderer
                 height = graphicsDevice.PresentationParameters.BackBufferHeight;
             }
 
+            foreach (RenderTarget2D target in new RenderTarget2D[] { colorTarget, normalTarget, depthTarget, lightMapTarget, tempTarget, finalTarget })
+                if (target != null) target.Dispose();
+
             colorTarget = new RenderTarget2D(graphicsDevice, width, height, 1, graphicsDevice.PresentationParameters.BackBufferFormat);
             normalTarget = new RenderTarget2D(graphicsDevice, width, height, 1, graphicsDevice.PresentationParameters.BackBufferFormat);
             depthTarget = new RenderTarget2D(graphicsDevice, width, height, 1, graphicsDevice.PresentationParameters.BackBufferFormat);
@@ -213,10 +216,11 @@ namespace ParadigmEngine.DeferredRenderer
 
                 graphicsDevice.SetRenderTarget(0, null);
 
-                //accumulate the light onto a light map
+                //accumulate the light onto a light map: the lights so far are read from the light map and
+                //drawn with the new light into the final target, which then holds the light map
                 Texture2D currentTexture = lightMapTarget.GetTexture();
 
-                graphicsDevice.SetRenderTarget(0, lightMapTarget);
+                graphicsDevice.SetRenderTarget(0, finalTarget);
 
                 graphicsDevice.Clear(Color.TransparentWhite);
 
@@ -235,6 +239,10 @@ namespace ParadigmEngine.DeferredRenderer
                 combineLightMapsEffect.End();
 
                 graphicsDevice.SetRenderTarget(0, null);
+
+                RenderTarget2D accumulated = finalTarget;
+                finalTarget = lightMapTarget;
+                lightMapTarget = accumulated;
             }
 
             graphicsDevice.SetRenderTarget(0, null);

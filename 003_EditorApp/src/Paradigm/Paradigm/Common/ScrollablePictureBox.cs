@@ -14,7 +14,7 @@ namespace Paradigm
         public Image Image
         {
             get { return image; }
-            set { image = value; }
+            set { image = value; Invalidate(); }
         }
         
         public ScrollablePictureBox()

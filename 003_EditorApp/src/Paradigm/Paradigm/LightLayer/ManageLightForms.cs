@@ -397,6 +397,7 @@ namespace Paradigm
             colorDialog.Color = colorImage.BackColor;
             colorDialog.ShowDialog();
             colorImage.BackColor = colorDialog.Color;
+            colorDialog.Dispose();
 
             if (lightListBox.SelectedIndex >= 0)
             {
@@ -453,6 +454,8 @@ namespace Paradigm
 
         private void ManageLightsForm_FormClosed(object sender, FormClosedEventArgs e)
         {
+            lightLayer.NewLightSelected -= new DataUpdatedEvent(lightLayer_NewLightSelected);
+            lightLayer.LightsUpdated -= new DataUpdatedEvent(lightLayer_NewLightAdded);
             formInstance = null;
         }
 

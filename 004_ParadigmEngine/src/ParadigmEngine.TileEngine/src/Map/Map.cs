@@ -417,6 +417,8 @@ namespace ParadigmEngine.TileEngine
         // Returns the tile at the specified locations
         public Tile GetTile(int x, int y)
         {
+            if (x < 0 || x >= Width)
+                return null;
             int tile = y * Width + x;
             try
             {
