@@ -13,7 +13,7 @@ namespace Paradigm
 
         public Animation Animation
         {
-            get { return player.AnimatedTile as Animation; }
+            get { return player.Animation as Animation; }
         }
 
         /// <summary>

@@ -64,16 +64,16 @@ namespace ParadigmEngine
                 }
                 else
                 {
-                    Particle tempParticle = entityList[i] as Particle;
+                    Particle particle = entityList[i] as Particle;
 
-                    if (tempParticle.Additive == false && tempParticle.refract == false)
+                    if (particle.Additive == false && particle.refract == false)
                     {
-                        tempParticle.Draw(spriteBatch, particleTexture);
+                        particle.Draw(spriteBatch, particleTexture);
 
                     }
 
                     // Start drawing additive particles.
-                    if (tempParticle.Additive == true && tempParticle.refract == false)
+                    if (particle.Additive == true && particle.refract == false)
                     {
                         // Check if our current blend mode is normal alpha blending 
                         if (currentBlendMode == BlendMode.AlphaBlend)
@@ -84,14 +84,14 @@ namespace ParadigmEngine
                             spriteBatch.Begin(SpriteBlendMode.Additive, SpriteSortMode.Deferred, SaveStateMode.None, transformMatrix);
                         }
 
-                        tempParticle.Draw(spriteBatch, particleTexture);
+                        particle.Draw(spriteBatch, particleTexture);
                         
                         //Determining whether to revert back to regular mode
                         if (i != entityList.Count - 1)
                         {
-                            Particle tempParticle2 = entityList[i + 1] as Particle;
+                            Particle nextParticle = entityList[i + 1] as Particle;
 
-                            if (tempParticle2 != null && tempParticle2.Additive == false)
+                            if (nextParticle != null && nextParticle.Additive == false)
                             {
                                 currentBlendMode = BlendMode.AlphaBlend;
                                 spriteBatch.End();

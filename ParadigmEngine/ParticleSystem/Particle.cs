@@ -54,10 +54,10 @@ namespace ParadigmEngine.ParticleSystem
         /// <summary>
         /// Moves the particle along its trajectory and counts down its lifetime.
         /// </summary>
-        public virtual void Update(float gameTime, ParticleManager pMan)
+        public virtual void Update(float frameTime, ParticleManager pMan)
         {
-            position += trajectory * gameTime;
-            frame -= gameTime;
+            position += trajectory * frameTime;
+            frame -= frameTime;
             if (frame < 0) KillMe();
         }
 

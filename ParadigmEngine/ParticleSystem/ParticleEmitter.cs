@@ -35,11 +35,11 @@ namespace ParadigmEngine.ParticleSystem
         {
         }
 
-        public ParticleEmitter(ParticleManager particleManager, Vector2 position, MapParticleDesc particleInfo)
+        public ParticleEmitter(ParticleManager particleManager, Vector2 position, MapParticleDesc particleDesc)
         {
             this.particleManager = particleManager;
             this.worldPosition = position;
-            this.particleDesc = particleInfo;
+            this.particleDesc = particleDesc;
         }
 
         public void Update(MapParticleDesc particleDesc)
@@ -72,8 +72,7 @@ namespace ParadigmEngine.ParticleSystem
 
         public ParticleEmitter Clone()
         {
-            ParticleEmitter clone = new ParticleEmitter(particleManager, Vector2.Zero, particleDesc);
-            return clone;
+            return new ParticleEmitter(particleManager, Vector2.Zero, particleDesc);
         }
         
     }

@@ -7,7 +7,7 @@ namespace ParadigmEngine.TileEngine
     public class AnimatedTile
     {
         TileAnimation tileAnimation;
-        TileAnimationPlayer tile;
+        TileAnimationPlayer animationPlayer;
         Vector2 worldPosition;
         Vector2 tilePosition;
         int layer;
@@ -65,18 +65,18 @@ namespace ParadigmEngine.TileEngine
         {
             this.tileDesc = tileDesc;
             tileAnimation = new TileAnimation(animationTex, tileDesc.FrameTime, tileDesc.Frames, true);
-            tile.PlayAnimation(tileAnimation);
+            animationPlayer.PlayAnimation(tileAnimation);
             isInitialized = true;
         }
 
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch, bool transparent)
         {
-            if (tile.AnimatedTile != null)
+            if (animationPlayer.Animation != null)
             {
                 if (transparent == false)
-                    tile.Draw(gameTime, spriteBatch, worldPosition);
+                    animationPlayer.Draw(gameTime, spriteBatch, worldPosition);
                 else
-                    tile.Draw(gameTime, spriteBatch, worldPosition, new Color(255, 255, 255, 100));
+                    animationPlayer.Draw(gameTime, spriteBatch, worldPosition, new Color(255, 255, 255, 100));
             }
         }
 
@@ -87,16 +87,16 @@ namespace ParadigmEngine.TileEngine
 
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch, Color color)
         {
-            if (tile.AnimatedTile != null)
+            if (animationPlayer.Animation != null)
             {
-                tile.Draw(gameTime, spriteBatch, worldPosition, color);
+                animationPlayer.Draw(gameTime, spriteBatch, worldPosition, color);
             }
         }
 
         public void AdvanceFrame(GameTime gameTime)
         {
-            if (tile.AnimatedTile != null)
-                tile.AdvanceFrame(gameTime);
+            if (animationPlayer.Animation != null)
+                animationPlayer.AdvanceFrame(gameTime);
         }
 
         public void Update(AnimatedTileDesc tileDesc, Texture2D animationTex)
@@ -109,10 +109,9 @@ namespace ParadigmEngine.TileEngine
             }
             else
             {
-                Texture2D tex = tileAnimation.Texture;
-                tileAnimation = new TileAnimation(tex, tileDesc.FrameTime, tileDesc.Frames, true);
-                tile = new TileAnimationPlayer();
-                tile.PlayAnimation(tileAnimation);
+                tileAnimation = new TileAnimation(tileAnimation.Texture, tileDesc.FrameTime, tileDesc.Frames, true);
+                animationPlayer = new TileAnimationPlayer();
+                animationPlayer.PlayAnimation(tileAnimation);
             }
         }
         

@@ -256,11 +256,11 @@ namespace ParadigmEngine.TileEngine
 
         // Draw the map to the screen, with a special hightlight on a certain layer
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch, 
-            MapDraw mapDraw, MapTexture mapTexture, bool foregroundHightlight, int currentLayer)
+            MapDraw mapDraw, MapTexture mapTexture, bool foregroundHighlight, int currentLayer)
         {
             foreach (Tile tile in tileData)
             {
-                tile.Draw(gameTime, spriteBatch, mapDraw, mapTexture, foregroundHightlight, currentLayer);
+                tile.Draw(gameTime, spriteBatch, mapDraw, mapTexture, foregroundHighlight, currentLayer);
             }
         }
 
@@ -275,8 +275,8 @@ namespace ParadigmEngine.TileEngine
                 return TileCollision.Passable;
 
             // Get the collision type from the tile in the specified location
-            int tile = y * Width + x;
-            return tileData[tile].CollisionType;
+            int tileIndex = y * Width + x;
+            return tileData[tileIndex].CollisionType;
         }
 
         // Returns whether a location is a hazard
@@ -290,8 +290,8 @@ namespace ParadigmEngine.TileEngine
                 return false;
 
             // Get the hazard flag from the tile in the specified location
-            int tile = y * Width + x;
-            return tileData[tile].IsHazard;
+            int tileIndex = y * Width + x;
+            return tileData[tileIndex].IsHazard;
         }
 
         // Returns the terrain type of a location, -1 if out of bounds
@@ -305,8 +305,8 @@ namespace ParadigmEngine.TileEngine
                 return -1;
 
             // Get the terrain index from the tile in the specified location
-            int tile = y * Width + x;
-            return tileData[tile].TerrainIndex;
+            int tileIndex = y * Width + x;
+            return tileData[tileIndex].TerrainIndex;
         }
 
         // Return an index for the portal that the player is ''''touching''''. If an index is not found, return -1.
@@ -315,41 +315,41 @@ namespace ParadigmEngine.TileEngine
             for (int i = 0; i < PortalList.Count; i++)
             {
                 Rectangle portalRectangle = new Rectangle();
-                PortalInfo temp = PortalList[i];
+                PortalInfo portal = PortalList[i];
 
-                switch (temp.inDirection)
+                switch (portal.inDirection)
                 {
                     case PortalDirection.Left:
-                        portalRectangle.X = temp.boundingBox.X + temp.boundingBox.Width - 1;
-                        portalRectangle.Y = temp.boundingBox.Y;
+                        portalRectangle.X = portal.boundingBox.X + portal.boundingBox.Width - 1;
+                        portalRectangle.Y = portal.boundingBox.Y;
                         portalRectangle.Width = 1;
-                        portalRectangle.Height = temp.boundingBox.Height;
+                        portalRectangle.Height = portal.boundingBox.Height;
 
                         if (boundingBox.Intersects(portalRectangle))
                             return i;
                         break;
                     case PortalDirection.Right:
-                        portalRectangle.X = temp.boundingBox.X + 1;
-                        portalRectangle.Y = temp.boundingBox.Y;
+                        portalRectangle.X = portal.boundingBox.X + 1;
+                        portalRectangle.Y = portal.boundingBox.Y;
                         portalRectangle.Width = 1;
-                        portalRectangle.Height = temp.boundingBox.Height;
+                        portalRectangle.Height = portal.boundingBox.Height;
 
                         if (boundingBox.Intersects(portalRectangle))
                             return i;
                         break;
                     case PortalDirection.Bottom:
-                        portalRectangle.X = temp.boundingBox.X ;
-                        portalRectangle.Y = temp.boundingBox.Y + 1;
-                        portalRectangle.Width =  temp.boundingBox.Width;
+                        portalRectangle.X = portal.boundingBox.X ;
+                        portalRectangle.Y = portal.boundingBox.Y + 1;
+                        portalRectangle.Width =  portal.boundingBox.Width;
                         portalRectangle.Height = 1;
 
                         if (boundingBox.Intersects(portalRectangle))
                             return i;
                         break;
                     case PortalDirection.Top:
-                        portalRectangle.X = temp.boundingBox.X;
-                        portalRectangle.Y = temp.boundingBox.Y + temp.boundingBox.Height - 1;
-                        portalRectangle.Width = temp.boundingBox.Width;
+                        portalRectangle.X = portal.boundingBox.X;
+                        portalRectangle.Y = portal.boundingBox.Y + portal.boundingBox.Height - 1;
+                        portalRectangle.Width = portal.boundingBox.Width;
                         portalRectangle.Height = 1;
 
                         if (boundingBox.Intersects(portalRectangle))
@@ -368,32 +368,32 @@ namespace ParadigmEngine.TileEngine
                 return Rectangle.Empty;
 
             Rectangle portalRectangle = new Rectangle();
-            PortalInfo temp = PortalList[portalIndex];
+            PortalInfo portal = PortalList[portalIndex];
 
-            switch (temp.inDirection)
+            switch (portal.inDirection)
             {
                 case PortalDirection.Left:
-                    portalRectangle.X = temp.boundingBox.X + temp.boundingBox.Width - 1;
-                    portalRectangle.Y = temp.boundingBox.Y;
+                    portalRectangle.X = portal.boundingBox.X + portal.boundingBox.Width - 1;
+                    portalRectangle.Y = portal.boundingBox.Y;
                     portalRectangle.Width = 1;
-                    portalRectangle.Height = temp.boundingBox.Height;
+                    portalRectangle.Height = portal.boundingBox.Height;
                     return portalRectangle;
                 case PortalDirection.Right:
-                    portalRectangle.X = temp.boundingBox.X + 1;
-                    portalRectangle.Y = temp.boundingBox.Y;
+                    portalRectangle.X = portal.boundingBox.X + 1;
+                    portalRectangle.Y = portal.boundingBox.Y;
                     portalRectangle.Width = 1;
-                    portalRectangle.Height = temp.boundingBox.Height;
+                    portalRectangle.Height = portal.boundingBox.Height;
                     return portalRectangle;
                 case PortalDirection.Bottom:
-                    portalRectangle.X = temp.boundingBox.X;
-                    portalRectangle.Y = temp.boundingBox.Y + 1;
-                    portalRectangle.Width = temp.boundingBox.Width;
+                    portalRectangle.X = portal.boundingBox.X;
+                    portalRectangle.Y = portal.boundingBox.Y + 1;
+                    portalRectangle.Width = portal.boundingBox.Width;
                     portalRectangle.Height = 1;
                     return portalRectangle;
                 case PortalDirection.Top:
-                    portalRectangle.X = temp.boundingBox.X;
-                    portalRectangle.Y = temp.boundingBox.Y + temp.boundingBox.Height - 1;
-                    portalRectangle.Width = temp.boundingBox.Width;
+                    portalRectangle.X = portal.boundingBox.X;
+                    portalRectangle.Y = portal.boundingBox.Y + portal.boundingBox.Height - 1;
+                    portalRectangle.Width = portal.boundingBox.Width;
                     portalRectangle.Height = 1;
                     return portalRectangle;
             }
@@ -404,8 +404,8 @@ namespace ParadigmEngine.TileEngine
         // Returns the location on the map
         public Vector2 GetTileLocation(int x, int y)
         {
-            int tile = y * Width + x;
-            return tileData[tile].Location;
+            int tileIndex = y * Width + x;
+            return tileData[tileIndex].Location;
         }
 
         // Return a rectangle at the point (x, y)
@@ -419,10 +419,10 @@ namespace ParadigmEngine.TileEngine
         {
             if (x < 0 || x >= Width)
                 return null;
-            int tile = y * Width + x;
+            int tileIndex = y * Width + x;
             try
             {
-                return tileData[tile];
+                return tileData[tileIndex];
             }
             catch (ArgumentOutOfRangeException)
             {
@@ -510,8 +510,7 @@ namespace ParadigmEngine.TileEngine
                     layers.Add(tempLayer[i]);
                 }
 
-                Tile temp = new Tile(i, layers, this);
-                tileData.Add(temp);
+                tileData.Add(new Tile(i, layers, this));
             }
         }
 
@@ -519,21 +518,21 @@ namespace ParadigmEngine.TileEngine
         private void LoadAnimatedTiles(ContentManager content)
         {
             AnimatedTileDesc desc;
-            Texture2D tileset;
+            Texture2D animationTex;
             string aniResource = "";
 
             for (int i = 0; i < AnimatedTileList.Count; i++)
             {
                 aniResource = AnimatedTileList[i].TileResource;
                 desc =  content.Load<AnimatedTileDesc>("Animated Tiles/"+ aniResource);
-                tileset = content.Load<Texture2D>(desc.Texture.Substring(1, desc.Texture.Length - 5));
+                animationTex = content.Load<Texture2D>(desc.Texture.Substring(1, desc.Texture.Length - 5));
 
                 AnimatedTile newTile = new AnimatedTile();
                 newTile.ResourcePath = aniResource;
                 newTile.WorldPosition = AnimatedTileList[i].SpawnPoint;
                 newTile.TilePosition = AnimatedTileList[i].SpawnTile;
                 newTile.Layer = AnimatedTileList[i].Layer;
-                newTile.Initialize(tileset, desc);
+                newTile.Initialize(animationTex, desc);
                 tileData[AnimatedTileList[i].ID].AddAnimatedTile(newTile);
             }
         }

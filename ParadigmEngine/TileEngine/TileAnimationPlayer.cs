@@ -8,13 +8,13 @@ namespace ParadigmEngine.TileEngine
 {
     public struct TileAnimationPlayer
     {
-        public TileAnimation AnimatedTile
+        public TileAnimation Animation
         {
-            get { return animatedTile; }
+            get { return animation; }
         }
         float time;
 
-        TileAnimation animatedTile;
+        TileAnimation animation;
 
         /// <summary>
         /// Gets the index of the current frame.
@@ -28,13 +28,13 @@ namespace ParadigmEngine.TileEngine
         /// <summary>
         /// Begins or continues playback of an animation.
         /// </summary>
-        public void PlayAnimation(TileAnimation animatedTile)
+        public void PlayAnimation(TileAnimation animation)
         {
             // If this animation is already running, do not restart it.
-            if (AnimatedTile == animatedTile)
+            if (Animation == animation)
                 return;
 
-            this.animatedTile = animatedTile;
+            this.animation = animation;
 
             frameIndex = 0;
             time = 0.0f;
@@ -42,28 +42,28 @@ namespace ParadigmEngine.TileEngine
 
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch, Vector2 position)
         {
-            if (AnimatedTile == null)
+            if (Animation == null)
                 throw new NotSupportedException("No animation is currently playing.");
 
             // Calculate the source rectangle of the current frame.
-            Rectangle source = new Rectangle(FrameIndex * AnimatedTile.FrameWidth, 0,
-                                             AnimatedTile.FrameWidth, AnimatedTile.Texture.Height);
+            Rectangle source = new Rectangle(FrameIndex * Animation.FrameWidth, 0,
+                                             Animation.FrameWidth, Animation.Texture.Height);
 
             // Draw the current frame.
-            spriteBatch.Draw(AnimatedTile.Texture, position, source, Color.White);
+            spriteBatch.Draw(Animation.Texture, position, source, Color.White);
         }
 
         public void Draw(GameTime gameTime, SpriteBatch spriteBatch, Vector2 position, Color color)
         {
-            if (AnimatedTile == null)
+            if (Animation == null)
                 throw new NotSupportedException("No animation is currently playing.");
 
             // Calculate the source rectangle of the current frame.
-            Rectangle source = new Rectangle(FrameIndex * AnimatedTile.FrameWidth, 0,
-                                             AnimatedTile.FrameWidth, AnimatedTile.Texture.Height);
+            Rectangle source = new Rectangle(FrameIndex * Animation.FrameWidth, 0,
+                                             Animation.FrameWidth, Animation.Texture.Height);
 
             // Draw the current frame.
-            spriteBatch.Draw(AnimatedTile.Texture, position, source, color);
+            spriteBatch.Draw(Animation.Texture, position, source, color);
         }
 
         /// <summary>
@@ -71,23 +71,23 @@ namespace ParadigmEngine.TileEngine
         /// </summary>
         public void AdvanceFrame(GameTime gameTime)
         {
-            if (AnimatedTile == null)
+            if (Animation == null)
                 throw new NotSupportedException("No animation is currently playing.");
 
             // Process passing time.
             time += (float)gameTime.ElapsedGameTime.TotalSeconds;
-            while (time > AnimatedTile.FrameTime)
+            while (time > Animation.FrameTime)
             {
-                time -= AnimatedTile.FrameTime;
+                time -= Animation.FrameTime;
 
                 // Advance the frame index; looping or clamping as appropriate.
-                if (AnimatedTile.IsLooping)
+                if (Animation.IsLooping)
                 {
-                    frameIndex = (frameIndex + 1) % AnimatedTile.FrameCount;
+                    frameIndex = (frameIndex + 1) % Animation.FrameCount;
                 }
                 else
                 {
-                    frameIndex = Math.Min(frameIndex + 1, AnimatedTile.FrameCount - 1);
+                    frameIndex = Math.Min(frameIndex + 1, Animation.FrameCount - 1);
                 }
             }
         }
