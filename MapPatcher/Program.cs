@@ -28,7 +28,7 @@ namespace MapPatcher
 
         static string Patch(string fileName)
         {
-            bool fileValid = false;
+            bool upToDate = false;
             var newFile = new StringBuilder();
             string result;
 
@@ -40,7 +40,7 @@ namespace MapPatcher
                     newFile.Append(line + "\r\n");
                     if (line.Contains("<LightParams>"))
                     {
-                        fileValid = true;
+                        upToDate = true;
                         break;
                     }
 
@@ -55,7 +55,7 @@ namespace MapPatcher
                     }
                 }
 
-                if (!fileValid)
+                if (!upToDate)
                 {
                     File.Copy(fileName, fileName + ".bak");
                     File.WriteAllText(fileName, newFile.ToString(), Encoding.UTF8);
