@@ -26,7 +26,6 @@ namespace Paradigm
     using Rectangle = Microsoft.Xna.Framework.Rectangle;
     using Point = Microsoft.Xna.Framework.Point;
     using ButtonState = Microsoft.Xna.Framework.Input.ButtonState;
-    using CollisionType = ParadigmEngine.TileEngine.TileCollision;
 
     public partial class MainForm : Form, IXnaGraphicsForm
     {
@@ -44,7 +43,7 @@ namespace Paradigm
         bool xnaInitialized = false;
 
         private Pen gridPen = new Pen(System.Drawing.Color.Black, 1);
-        private Pen selectedPen = new Pen(System.Drawing.Color.Purple, (float)3.5);
+        private Pen selectedPen = new Pen(System.Drawing.Color.Purple, 3.5f);
 
         List<string> pluginAssemblies = new List<string>();
 
@@ -357,17 +356,17 @@ namespace Paradigm
         /// </summary>
         void InitializeDeferredRenderer()
         {
-            string assets;
+            string error;
             string assemblyLocation = FileHelper.GetAssemblyDirectory();
 
             // initialize the differed renderer          
             deferredRenderer = new ParadigmEngine.DeferredRenderer.DeferredRenderer(GraphicsDevice, true);
             Effect deferredLighting = contentManager.LoadContent<Effect>(
-                assemblyLocation + "/" + "Content/Shaders/DeferredLighting.fx", null, "EffectProcessor", out assets, false, false);
+                assemblyLocation + "/" + "Content/Shaders/DeferredLighting.fx", null, "EffectProcessor", out error, false, false);
             Effect combineLightMaps = contentManager.LoadContent<Effect>(
-                assemblyLocation + "/" + "Content/Shaders/CombineLightMaps.fx", null, "EffectProcessor", out assets, false, false);
+                assemblyLocation + "/" + "Content/Shaders/CombineLightMaps.fx", null, "EffectProcessor", out error, false, false);
             Effect combineLighting = contentManager.LoadContent<Effect>(
-                assemblyLocation + "/" + "Content/Shaders/CombineLighting.fx", null, "EffectProcessor", out assets, false, false);
+                assemblyLocation + "/" + "Content/Shaders/CombineLighting.fx", null, "EffectProcessor", out error, false, false);
 
             deferredRenderer.Initialize(deferredLighting, combineLightMaps, combineLighting);
         }
@@ -570,8 +569,7 @@ namespace Paradigm
             {
                 for (int i = 0; i < entityLayer.EntityList.Count; i++)
                 {
-                    DrawableWorldEntity entity = (DrawableWorldEntity)entityLayer.EntityList[i];
-                    worldEntityList.Add(entity);
+                    worldEntityList.Add(entityLayer.EntityList[i]);
                 }
             }
 
@@ -583,8 +581,7 @@ namespace Paradigm
                 {
                     if (particleManager.Particle[i] != null)
                     {
-                        DrawableWorldEntity entity = (DrawableWorldEntity)particleManager.Particle[i];
-                        worldEntityList.Add(entity);
+                        worldEntityList.Add(particleManager.Particle[i]);
                     }
                 }
             }
@@ -743,7 +740,7 @@ namespace Paradigm
             Matrix transformMatrix = CreateDisplayTranslation();
             transformMatrix *= Matrix.CreateScale(mapScale);
 
-            GraphicsDevice.SetRenderTarget(0, (RenderTarget2D)null);
+            GraphicsDevice.SetRenderTarget(0, null);
             GraphicsDevice.Clear(Color.Black);
 
             Texture2D colorMap = GetColorMap(gameTime, transformMatrix);
@@ -931,7 +928,7 @@ namespace Paradigm
                 }
             }
 
-            GraphicsDevice.SetRenderTarget(0, (RenderTarget2D)null);
+            GraphicsDevice.SetRenderTarget(0, null);
             return colorTarget.GetTexture();
         }
 
@@ -990,7 +987,7 @@ namespace Paradigm
                 }
             }
 
-            GraphicsDevice.SetRenderTarget(0, (RenderTarget2D)null);
+            GraphicsDevice.SetRenderTarget(0, null);
             return normalTarget.GetTexture();
         }
 
@@ -1041,7 +1038,7 @@ namespace Paradigm
                 }
             }
 
-            GraphicsDevice.SetRenderTarget(0, (RenderTarget2D)null);
+            GraphicsDevice.SetRenderTarget(0, null);
             return depthTarget.GetTexture();
         }
 
@@ -1067,9 +1064,9 @@ namespace Paradigm
         {
             DateTime start = DateTime.Now;
             this.Cursor = Cursors.WaitCursor;
-            string assets;
+            string error;
             // load the map
-            map = contentManager.LoadContent<Map>(fileName, null, null, out assets, true, false);
+            map = contentManager.LoadContent<Map>(fileName, null, null, out error, true, false);
 
             if (map.ID != null)
                 mapID = map.ID;
@@ -1121,7 +1118,7 @@ namespace Paradigm
 
                     if (File.Exists(entityDescFile))
                     {
-                        entityDesc = contentManager.LoadContent<MapEntityDesc>(entityDescFile, null, null, out assets, false, true);
+                        entityDesc = contentManager.LoadContent<MapEntityDesc>(entityDescFile, null, null, out error, false, true);
 
                         tempEntity = new MapEntity(entityDesc);
                         tempEntity.ResourcePath = map.SpawnList[spawnNum].EntityResource;
@@ -1160,7 +1157,7 @@ namespace Paradigm
                 {
                     if (File.Exists(particleDescFile))
                     {
-                        particleDesc = contentManager.LoadContent<MapParticleDesc>(particleDescFile, null, null, out assets, false, true);
+                        particleDesc = contentManager.LoadContent<MapParticleDesc>(particleDescFile, null, null, out error, false, true);
 
                         tempEmitter = new ParticleEmitter(particleManager, map.ParticleEmitterList[emitterNum].SpawnPoint, particleDesc);
                         tempEmitter.ResourcePath = map.ParticleEmitterList[emitterNum].EmitterResource;
@@ -1199,7 +1196,7 @@ namespace Paradigm
             List<AnimatedTile> animatedTileList = new List<AnimatedTile>();
             AnimatedTileDesc aniTileDesc;
             Texture2D tempTexture;
-            string assets;
+            string error;
             string animatedTileFile;
             string prevTileFile = "";
             string tileFile = "";
@@ -1217,12 +1214,12 @@ namespace Paradigm
 
                     if (File.Exists(animatedTileFile))
                     {
-                        aniTileDesc = contentManager.LoadContent<AnimatedTileDesc>(animatedTileFile, null, null, out assets, false, true);
+                        aniTileDesc = contentManager.LoadContent<AnimatedTileDesc>(animatedTileFile, null, null, out error, false, true);
                         string textureFile = FileHelper.GetAssemblyDirectory() + aniTileDesc.Texture;
 
                         if (File.Exists(textureFile))
                         {
-                            tempTexture = contentManager.LoadContent<Texture2D>(textureFile, null, null, out assets, false, true);
+                            tempTexture = contentManager.LoadContent<Texture2D>(textureFile, null, null, out error, false, true);
 
                             tempTile = new AnimatedTile();
                             tempTile.ResourcePath = tileFile;
@@ -1260,49 +1257,49 @@ namespace Paradigm
         void LoadTexture(String fileName)
         {
             this.Cursor = Cursors.WaitCursor;
-            string assets;
+            string error;
 
-            String executionoDirectory = Path.GetDirectoryName(fileName);
-            String filename = Path.GetFileNameWithoutExtension(fileName);
+            String textureDirectory = Path.GetDirectoryName(fileName);
+            String textureName = Path.GetFileNameWithoutExtension(fileName);
             String extension = Path.GetExtension(fileName);
 
             string normalMapName, depthMapName;
 
             // Try to load normal and depth maps.
-            normalMapName = executionoDirectory + "//" + filename + "_Normal" + extension;
-            depthMapName = executionoDirectory + "//" + filename + "_Depth" + extension;
+            normalMapName = textureDirectory + "//" + textureName + "_Normal" + extension;
+            depthMapName = textureDirectory + "//" + textureName + "_Depth" + extension;
 
-            tileSet = "Tiles/" + filename;
+            tileSet = "Tiles/" + textureName;
 
             tilesImage = Image.FromFile(fileName);
 
             tileSelectionBox.Image = tilesImage;
 
-            mapTiles = contentManager.LoadContent<Texture2D>(fileName, null, null, out assets, true, true);
+            mapTiles = contentManager.LoadContent<Texture2D>(fileName, null, null, out error, true, true);
 
             map.SetColorTexture(mapTiles);
 
             map.TilesetWidth = map.TilesetTextures.Width;
             map.TilesetHeight = map.TilesetTextures.Height;
 
-            assets = null;
+            error = null;
 
-            Texture2D normalMapTexture = contentManager.LoadContent<Texture2D>(normalMapName, null, null, out assets, true, true);
+            Texture2D normalMapTexture = contentManager.LoadContent<Texture2D>(normalMapName, null, null, out error, true, true);
 
-            if (assets != null)
+            if (error != null)
             {
                 normalMapTexture = RuntimeTexture.CreateRectangle(GraphicsDevice, map.TilesetTextures.Width, map.TilesetTextures.Height,
-                    new Color(0, (byte)0, (byte)0, (byte)0));
+                    Color.TransparentBlack);
             }
 
             map.SetNormalTexture(normalMapTexture);
 
-            Texture2D depthMapTexture = contentManager.LoadContent<Texture2D>(depthMapName, null, null, out assets, true, true);
+            Texture2D depthMapTexture = contentManager.LoadContent<Texture2D>(depthMapName, null, null, out error, true, true);
 
-            if (assets != null)
+            if (error != null)
             {
                 depthMapTexture = RuntimeTexture.CreateRectangle(GraphicsDevice, map.TilesetTextures.Width, map.TilesetTextures.Height,
-                    new Color(0, (byte)0, (byte)0, (byte)0));
+                    Color.TransparentBlack);
             }
 
             map.SetDepthTexture(depthMapTexture);
@@ -1319,7 +1316,6 @@ namespace Paradigm
 
         void ExportMap(String fileName)
         {
-            List<string> tempLayer = new List<string>();
             Map tempMap = new Map();
             List<MapEntityInfo> spawnList = new List<MapEntityInfo>();
             List<AnimatedTileInfo> animatedTileList = new List<AnimatedTileInfo>();
@@ -1513,7 +1509,7 @@ namespace Paradigm
                 dataLayer = null;
                 for (int columnNum = 0; columnNum < mapTileWidth; columnNum++)
                 {
-                    dataLayer += (int)CollisionType.Passable + ",";
+                    dataLayer += (int)TileCollision.Passable + ",";
                 }
                 dataLayer = dataLayer.TrimEnd(',');
                 map.CollisionLayer.Add(dataLayer);
@@ -1602,9 +1598,9 @@ namespace Paradigm
                 tempHaz = null;
                 tempTerr = null;
                 tempColl = null;
-                newMap.HazardLayer.Add(tempLayer);
-                newMap.CollisionLayer.Add(tempHaz);
-                newMap.TerrainLayer.Add(tempColl);
+                newMap.HazardLayer.Add(tempHaz);
+                newMap.CollisionLayer.Add(tempColl);
+                newMap.TerrainLayer.Add(tempTerr);
                 if (rowNum < prevHeight)
                 {
                     for (int columnNum = 0; columnNum < width; columnNum++)
@@ -1619,7 +1615,7 @@ namespace Paradigm
                         else
                         {
                             newMap.HazardLayer[rowNum] += newTile + ",";
-                            newMap.CollisionLayer[rowNum] += (int)CollisionType.Passable + ",";
+                            newMap.CollisionLayer[rowNum] += (int)TileCollision.Passable + ",";
                             newMap.TerrainLayer[rowNum] += newTile + ",";
                         }
                     }
@@ -1633,7 +1629,7 @@ namespace Paradigm
                     for (int columnNum = 0; columnNum < width; columnNum++)
                     {
                         tempLayer += newTile + ",";
-                        tempColl += (int)CollisionType.Passable + ",";
+                        tempColl += (int)TileCollision.Passable + ",";
                     }
                     tempLayer = tempLayer.TrimEnd(',');
                     tempColl = tempColl.TrimEnd(',');
@@ -1740,20 +1736,20 @@ namespace Paradigm
             newMap.ParticleEmitterList.AddRange(map.ParticleEmitterList);
 
             // Shader Regions.
-            List<ShaderRegionInfo> tempShades = new List<ShaderRegionInfo>();
+            List<ShaderRegionInfo> tempShaders = new List<ShaderRegionInfo>();
             for (int shaderNum = 0; shaderNum < mapShaderRegionInfoList.Count; shaderNum++)
             {
                 ShaderRegionInfo tempShader = mapShaderRegionInfoList[shaderNum];
                 if (!viewport.Contains(tempShader.boundingBox))
                     tempShader.boundingBox = Rectangle.Empty;
-                tempShades.Add(tempShader);
+                tempShaders.Add(tempShader);
             }
 
             mapShaderRegionInfoList.Clear();
-            mapShaderRegionInfoList.AddRange(tempShades);
+            mapShaderRegionInfoList.AddRange(tempShaders);
 
             newMap.ShaderRegionList.Clear();
-            newMap.ShaderRegionList.AddRange(tempShades);
+            newMap.ShaderRegionList.AddRange(tempShaders);
 
             // Events
             List<MapEventInfo> tempEvents = new List<MapEventInfo>();
@@ -2091,29 +2087,24 @@ namespace Paradigm
 
         public Matrix CreateDisplayTranslation()
         {
-            Vector3 t, s;
-            Quaternion r;
+            Vector3 scale, translation;
+            Quaternion rotation;
 
-            Matrix tmpTransform = Matrix.CreateTranslation(-hScrollBar1.Value + xnaDisplay.Width / 2, -vScrollBar1.Value + xnaDisplay.Height / 2, 1f);
+            Matrix transform = Matrix.CreateTranslation(-hScrollBar1.Value + xnaDisplay.Width / 2, -vScrollBar1.Value + xnaDisplay.Height / 2, 1f);
 
-            tmpTransform.Decompose(out t, out r, out s);
-            float tmpTransformX = s.X;
-            float tmpTransformY = s.Y;
+            transform.Decompose(out scale, out rotation, out translation);
 
-            tmpTransform = Matrix.CreateTranslation(new Vector3(tmpTransformX, tmpTransformY, 1f));
-            return tmpTransform;
+            return Matrix.CreateTranslation(new Vector3(translation.X, translation.Y, 1f));
         }
 
         public Vector2 TranslationVector()
         {
             Matrix translationMatrix = CreateDisplayTranslation();
-            Vector3 t, s;
-            Quaternion r;
-            translationMatrix.Decompose(out t, out r, out s);
+            Vector3 scale, translation;
+            Quaternion rotation;
+            translationMatrix.Decompose(out scale, out rotation, out translation);
 
-            Vector2 tmpTransform = new Vector2(s.X, s.Y);
-
-            return tmpTransform;
+            return new Vector2(translation.X, translation.Y);
         }
 
         private void CalculateZoom()
@@ -2121,7 +2112,7 @@ namespace Paradigm
             // Calculate Display Map Scale after Mouse wheel Data.
             int wheelValue = Mouse.GetState().ScrollWheelValue;
             int wheelTicks = (wheelValue - prevWheelValue) / 120;
-            mapScale += (float)(wheelTicks * 0.25f);
+            mapScale += wheelTicks * 0.25f;
             mapScale = (float)Math.Round(mapScale, 2);
             mapScale = MathHelper.Clamp(mapScale, 0.25f, 1f);
 
@@ -2134,9 +2125,7 @@ namespace Paradigm
             int mouseCurrentX = Mouse.GetState().X;
             int mouseCurrentY = Mouse.GetState().Y;
 
-            Vector2 tileLocationOnForm = new Vector2(mouseCurrentX / mapTileSize, mouseCurrentY / mapTileSize);
-
-            return tileLocationOnForm;
+            return new Vector2(mouseCurrentX / mapTileSize, mouseCurrentY / mapTileSize);
 
         }
 
@@ -2151,8 +2140,7 @@ namespace Paradigm
             int mouseTileX = (int)(mouseCurrentX / (mapTileSize * mapScale));
             int mouseTileY = (int)(mouseCurrentY / (mapTileSize * mapScale));
 
-            Vector2 tmpTranslate = new Vector2(mouseTileX, mouseTileY);
-            return tmpTranslate;
+            return new Vector2(mouseTileX, mouseTileY);
         }
 
         public void UpdateSpawnLayer(MapEntityDesc entityDesc)
@@ -2187,9 +2175,6 @@ namespace Paradigm
 
         void tileSelectionBox_MouseDown(object sender, MouseEventArgs e)
         {
-            int mouseCurrentX = Mouse.GetState().X;
-            int mouseCurrentY = Mouse.GetState().Y;
-
             Vector2 tileLocationOnForm = FormMouseTileLocation();
 
             selectedStartTile = tileLocationOnForm;
@@ -2200,9 +2185,6 @@ namespace Paradigm
         {
             if (prevMouseState.LeftButton == ButtonState.Pressed)
             {
-                int mouseCurrentX = Mouse.GetState().X;
-                int mouseCurrentY = Mouse.GetState().Y;
-
                 Vector2 tileLocationOnForm = FormMouseTileLocation();
 
                 selectedEndTile = tileLocationOnForm;
@@ -2242,12 +2224,10 @@ namespace Paradigm
 
         void DrawSelection(Graphics g)
         {
-            Graphics tileGrid = g;
-
             if (tileSelectionBox.Image != null)
             {
 
-                tileGrid.DrawRectangle(selectedPen,
+                g.DrawRectangle(selectedPen,
                     selectedTile.SourceRect.X,
                     selectedTile.SourceRect.Y,
                     selectedTile.SourceRect.Width,
@@ -2260,15 +2240,13 @@ namespace Paradigm
         {
             if (tileSelectionBox.Image != null)
             {
-                Graphics tileGrid = g;
-
                 for (int rowNum = 0; rowNum < tileSelectionBox.Image.Height / mapTileSize; rowNum++)
                 {
                     for (int columnNum = 0; columnNum < tileSelectionBox.Image.Width / mapTileSize; columnNum++)
                     {
-                        tileGrid.DrawLine(gridPen, columnNum * mapTileSize, 0, columnNum * mapTileSize, tileSelectionBox.Image.Height);
+                        g.DrawLine(gridPen, columnNum * mapTileSize, 0, columnNum * mapTileSize, tileSelectionBox.Image.Height);
                     }
-                    tileGrid.DrawLine(gridPen, 0, rowNum * mapTileSize, tileSelectionBox.Image.Width, rowNum * mapTileSize);
+                    g.DrawLine(gridPen, 0, rowNum * mapTileSize, tileSelectionBox.Image.Width, rowNum * mapTileSize);
                 }
             }
         }
@@ -2519,15 +2497,15 @@ namespace Paradigm
             
             // Load texture content.
             string assemblyLocation = FileHelper.GetAssemblyDirectory();
-            string assets;
+            string error;
             // Load spritefont.
             spriteFont = contentManager.LoadContent<SpriteFont>(
-                assemblyLocation + "/" + fontLocation, null, "FontDescriptionProcessor", out assets, false, false);
+                assemblyLocation + "/" + fontLocation, null, "FontDescriptionProcessor", out error, false, false);
 
             //Load selection Reticule.
             Texture2D reticleTexture = contentManager.LoadContent<Texture2D>(
                 assemblyLocation + "/" + selectTexture,
-                null, null, out assets, false, false);
+                null, null, out error, false, false);
 
             selectionReticle = new SelectionReticle(reticleTexture, mapTileSize);
 
@@ -2535,7 +2513,7 @@ namespace Paradigm
             particleTexture = 
                 contentManager.LoadContent<Texture2D>(
                 assemblyLocation + "/" + particleTextureFile, 
-                null, null, out assets, false, false);
+                null, null, out error, false, false);
 
             // Initialize particle manager.
             particleManager = new ParticleManager(spriteBatch);
