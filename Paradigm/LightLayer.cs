@@ -72,8 +72,7 @@ namespace Paradigm
                     if (NewLightSelected != null) NewLightSelected(this);
                     for (int k = 0; k < lightList.Count; k++)
                     {
-                        if (k == i) { }
-                        else lightList[k].IsSelected = false;
+                        if (k != i) lightList[k].IsSelected = false;
                     }
                     return i;
                 }
@@ -92,8 +91,7 @@ namespace Paradigm
             lightList[index].IsSelected = true;
             for (int i = 0; i < lightList.Count; i++)
             {
-                if (i == index) { }
-                else lightList[i].IsSelected = false;
+                if (i != index) lightList[i].IsSelected = false;
             }
         }
         public AxisType CheckForHandle(int x, int y)
@@ -110,14 +108,13 @@ namespace Paradigm
                 id = Math.Max(id, mapLight.Light.ID + 1);
             Vector3 position = new Vector3(x, y, 0);
             Vector4 color = new Vector4(1, 1, 1, 1);
-            float range = 3;
-            float damp = 0;
-            bool fade = false;
-            float fadeLength = 0;
-            PointLight light = new PointLight(id, position, color, range, fade, damp, fadeLength);
+            float brightness = 3;
+            float radius = 0;
+            bool attenuateCone = false;
+            float flicker = 0;
+            PointLight light = new PointLight(id, position, color, brightness, attenuateCone, radius, flicker);
 
-            MapLight ml = new MapLight(light);
-            lightList.Add(ml);
+            lightList.Add(new MapLight(light));
             if (LightsUpdated != null) LightsUpdated(this);
         }
         public void RemoveLight(int index)
@@ -133,11 +130,9 @@ namespace Paradigm
         public void AddList(List<PointLight> lights)
         {
             lightList.Clear();
-            MapLight ml;
             foreach (PointLight light in lights)
             {
-                ml = new MapLight(light);
-                lightList.Add(ml);
+                lightList.Add(new MapLight(light));
             }
             UpdateLights();
         }

@@ -67,23 +67,23 @@ namespace Paradigm
                 int changeX = mouseState.X - prevMouseState.X;
                 int changeY = mouseState.Y - prevMouseState.Y;              
 
-                Vector3 oldLPos = Vector3.Zero;
+                Vector3 lightPosition = Vector3.Zero;
                 switch (selectedAxis)
                 {
                     case AxisType.XAxis:
-                        oldLPos = lightLayer.LightList[selectedLightIndex].Light.Position;
-                        oldLPos.X += changeX;
-                        lightLayer.LightList[selectedLightIndex].Light.Position = oldLPos;
+                        lightPosition = lightLayer.LightList[selectedLightIndex].Light.Position;
+                        lightPosition.X += changeX;
+                        lightLayer.LightList[selectedLightIndex].Light.Position = lightPosition;
                         break;
                     case AxisType.YAxis:
-                        oldLPos = lightLayer.LightList[selectedLightIndex].Light.Position;
-                        oldLPos.Y += changeY;
-                        lightLayer.LightList[selectedLightIndex].Light.Position = oldLPos;                        
+                        lightPosition = lightLayer.LightList[selectedLightIndex].Light.Position;
+                        lightPosition.Y += changeY;
+                        lightLayer.LightList[selectedLightIndex].Light.Position = lightPosition;                        
                         break;
                     case AxisType.ZAxis:
-                        oldLPos = lightLayer.LightList[selectedLightIndex].Light.Position;
-                        oldLPos.Z = Math.Max(0, oldLPos.Z + changeX);
-                        lightLayer.LightList[selectedLightIndex].Light.Position = oldLPos;
+                        lightPosition = lightLayer.LightList[selectedLightIndex].Light.Position;
+                        lightPosition.Z = Math.Max(0, lightPosition.Z + changeX);
+                        lightLayer.LightList[selectedLightIndex].Light.Position = lightPosition;
                         break;
                 }
                 lightLayer.UpdateLights();

@@ -294,7 +294,7 @@ namespace Paradigm
                 new EventHandler(lightListBox_SelectedIndexChanged);
 
             lightLayer.NewLightSelected += new DataUpdatedEvent(lightLayer_NewLightSelected);
-            lightLayer.LightsUpdated += new DataUpdatedEvent(lightLayer_NewLightAdded);
+            lightLayer.LightsUpdated += new DataUpdatedEvent(lightLayer_LightsUpdated);
         }
 
         #region Form Initialization
@@ -321,7 +321,7 @@ namespace Paradigm
             UpdateLightSelection();
         }
 
-        private void lightLayer_NewLightAdded(object sender)
+        private void lightLayer_LightsUpdated(object sender)
         {
             InitializeFormControls();
         }
@@ -455,7 +455,7 @@ namespace Paradigm
         private void ManageLightsForm_FormClosed(object sender, FormClosedEventArgs e)
         {
             lightLayer.NewLightSelected -= new DataUpdatedEvent(lightLayer_NewLightSelected);
-            lightLayer.LightsUpdated -= new DataUpdatedEvent(lightLayer_NewLightAdded);
+            lightLayer.LightsUpdated -= new DataUpdatedEvent(lightLayer_LightsUpdated);
             formInstance = null;
         }
 

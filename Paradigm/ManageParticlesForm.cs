@@ -83,9 +83,9 @@ namespace Paradigm
 
             if (selectedNode.ImageIndex == 1)
             {
-                String resourcePath = FileHelper.GetAssemblyDirectory() + "/" + selectedNode.FullPath + ".xml";
-                String actualName;
-                MapParticleDesc particleDesc = MainForm.ContentManager.LoadContent<MapParticleDesc>(resourcePath, null, null, out actualName, false, true);
+                String particleFile = FileHelper.GetAssemblyDirectory() + "/" + selectedNode.FullPath + ".xml";
+                String error;
+                MapParticleDesc particleDesc = MainForm.ContentManager.LoadContent<MapParticleDesc>(particleFile, null, null, out error, false, true);
                 selectedParticleEmitter = new ParticleEmitter(this.particleManager, Vector2.Zero, particleDesc);                           
                 selectedParticleEmitter.ResourcePath = selectedNode.FullPath.Remove(0,particlesTree.Nodes[0].Text.Length+1);
 

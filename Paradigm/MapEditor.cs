@@ -69,16 +69,14 @@ namespace Paradigm
                     int columnCount = (int)selectedTileRange.X;
                     int rowCount = (int)selectedTileRange.Y;
 
-                    Vector2 tempTileLocation = tileLocation;
-                    
                     for (int rowIndex = 0; rowIndex <= rowCount; rowIndex++)
                     {
                         for (int colIndex = 0; colIndex <= columnCount; colIndex++)
                         {
-                            if ((int)tempTileLocation.X + colIndex < map.Width &&
-                                (int)tempTileLocation.Y + rowIndex < map.Height)
+                            if ((int)tileLocation.X + colIndex < map.Width &&
+                                (int)tileLocation.Y + rowIndex < map.Height)
                             {
-                                Tile tempTile = map.GetTile((int)tempTileLocation.X + colIndex, (int)tempTileLocation.Y + rowIndex);
+                                Tile tempTile = map.GetTile((int)tileLocation.X + colIndex, (int)tileLocation.Y + rowIndex);
                                 int tempTileIndex = (int)((selectedStartTile.Y + rowIndex)*(map.TilesetTextures.ColorMap.Width / map.Tile_Size) + (selectedStartTile.X + colIndex));
                                 tempTile.Layers[currentLayer] = tempTileIndex;
                                 tempTile.FindSourceRectangles();
@@ -138,8 +136,8 @@ namespace Paradigm
                 {
                     for (int colIndex = 0; colIndex < mapTileWidth; colIndex++)
                     {
-                        Vector2 worldPosition = new Vector2((float)colIndex * (float)map.Tile_Size,
-                                                (float)rowIndex * (float)map.Tile_Size);
+                        Vector2 worldPosition = new Vector2(colIndex * map.Tile_Size,
+                                                rowIndex * map.Tile_Size);
 
                         int mapID = rowIndex * map.Width + colIndex;
 
@@ -173,21 +171,21 @@ namespace Paradigm
 
         public static void HazardDamage(Map map, Vector2 tileLocation)
         {
-            Tile currentSelectedTile = map.GetTile((int)tileLocation.X, (int)(tileLocation.Y));
+            Tile currentSelectedTile = map.GetTile((int)tileLocation.X, (int)tileLocation.Y);
 
             int mapHazardLayer = currentSelectedTile.Layers.Count - 3; //Hazard is the third to last in the layer array
 
-            currentSelectedTile.Layers[mapHazardLayer] = (int)(1);
+            currentSelectedTile.Layers[mapHazardLayer] = 1;
             currentSelectedTile.IsHazard = true;
         }
 
         public static void HazardNone(Map map, Vector2 tileLocation)
         {
-            Tile currentSelectedTile = map.GetTile((int)tileLocation.X, (int)(tileLocation.Y));
+            Tile currentSelectedTile = map.GetTile((int)tileLocation.X, (int)tileLocation.Y);
 
             int mapHazardLayer = currentSelectedTile.Layers.Count - 3; //Hazard is the third to last in the layer array
 
-            currentSelectedTile.Layers[mapHazardLayer] = (int)(-1);
+            currentSelectedTile.Layers[mapHazardLayer] = -1;
             currentSelectedTile.IsHazard = false;
         }
 
@@ -242,9 +240,9 @@ namespace Paradigm
                 Vector2 worldPosition = new Vector2(tileLocation.X * map.Tile_Size,
                                                    tileLocation.Y * map.Tile_Size);
 
-                Vector2 cornerPosition = new Vector2(worldPosition.X + map.Tile_Size / 2, worldPosition.Y + map.Tile_Size / 2);
+                Vector2 centerPosition = new Vector2(worldPosition.X + map.Tile_Size / 2, worldPosition.Y + map.Tile_Size / 2);
 
-                particleLayer.Add(selectedEmitter, cornerPosition, tileLocation);
+                particleLayer.Add(selectedEmitter, centerPosition, tileLocation);
             }
         }
 

@@ -74,58 +74,58 @@ namespace Paradigm
 
         }
 
-        public MapEntity(MapEntityDesc entityInfo)
+        public MapEntity(MapEntityDesc entityDesc)
         {
-            entityDesc = entityInfo;
+            this.entityDesc = entityDesc;
         }
 
         public void Initialize(IXnaGraphicsForm graphicsForm, int tileSize)
         {
             if (entityDesc.HasTexture == true)
             {
-                string spriteFile = null;
-                Texture2D testTexture = null;
+                string error = null;
+                Texture2D spriteTexture = null;
 
                 string directory = Path.GetDirectoryName(FileHelper.GetAssemblyDirectory() + entityDesc.SpriteTexture) + "//";
                 string spriteName = Path.GetFileNameWithoutExtension(FileHelper.GetAssemblyDirectory() + entityDesc.SpriteTexture);
                 string ext = Path.GetExtension(entityDesc.SpriteTexture);
 
-                testTexture = MainForm.ContentManager.LoadContent<Texture2D>(directory + spriteName + ext, null, null, out spriteFile, false, true);
-                if (spriteFile != null)
+                spriteTexture = MainForm.ContentManager.LoadContent<Texture2D>(directory + spriteName + ext, null, null, out error, false, true);
+                if (error != null)
                 {
-                    System.Windows.Forms.MessageBox.Show(spriteFile, "Error Building Content", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
-                    testTexture = RuntimeTexture.CreateCircle(graphicsForm.GraphicsDevice, tileSize, tileSize, entityDesc.EditorColor);
-                    animation = new Animation(testTexture, 1, 1, true);
+                    System.Windows.Forms.MessageBox.Show(error, "Error Building Content", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                    spriteTexture = RuntimeTexture.CreateCircle(graphicsForm.GraphicsDevice, tileSize, tileSize, entityDesc.EditorColor);
+                    animation = new Animation(spriteTexture, 1, 1, true);
 
-                    Texture2D testTexture2 = RuntimeTexture.CreateCircle(graphicsForm.GraphicsDevice, tileSize, tileSize, new Color((byte)171, (byte)171, (byte)237, (byte)255));
-                    normalAnimation = new Animation(testTexture2, 1, 1, true);
+                    Texture2D normalTexture = RuntimeTexture.CreateCircle(graphicsForm.GraphicsDevice, tileSize, tileSize, new Color(171, 171, 237, 255));
+                    normalAnimation = new Animation(normalTexture, 1, 1, true);
                 }
                 else
                 {
-                    animation = new Animation(testTexture, entityDesc.FrameTime, entityDesc.Frames, true);
+                    animation = new Animation(spriteTexture, entityDesc.FrameTime, entityDesc.Frames, true);
 
                     string normalMapPath = directory + spriteName + "_Normal" + ext;
                     bool exists = System.IO.File.Exists(normalMapPath);
-                    Texture2D testTexture2 = null;
+                    Texture2D normalTexture = null;
                     if (exists)
                     {
-                        testTexture2 = MainForm.ContentManager.LoadContent<Texture2D>( normalMapPath, null, null, out spriteFile, false, true);
+                        normalTexture = MainForm.ContentManager.LoadContent<Texture2D>( normalMapPath, null, null, out error, false, true);
                     }
 
-                    if (spriteFile != null || !exists)
+                    if (error != null || !exists)
                     {
-                        testTexture2 = RuntimeTexture.CreateRectangle(graphicsForm.GraphicsDevice, testTexture.Width, testTexture.Height, new Color((byte)171, (byte)171, (byte)237, (byte)255));
+                        normalTexture = RuntimeTexture.CreateRectangle(graphicsForm.GraphicsDevice, spriteTexture.Width, spriteTexture.Height, new Color(171, 171, 237, 255));
                     }
-                    normalAnimation = new Animation(testTexture2, 1, 1, true);
+                    normalAnimation = new Animation(normalTexture, 1, 1, true);
                 }
             }
             else
             {
-                Texture2D testTexture = RuntimeTexture.CreateCircle(graphicsForm.GraphicsDevice, tileSize, tileSize, entityDesc.EditorColor);
-                animation = new Animation(testTexture, 1, 1, true);
+                Texture2D spriteTexture = RuntimeTexture.CreateCircle(graphicsForm.GraphicsDevice, tileSize, tileSize, entityDesc.EditorColor);
+                animation = new Animation(spriteTexture, 1, 1, true);
 
-                Texture2D testTexture2 = RuntimeTexture.CreateCircle(graphicsForm.GraphicsDevice, tileSize, tileSize, new Color((byte)171, (byte)171, (byte)237, (byte)255));
-                normalAnimation = new Animation(testTexture2, 1, 1, true);
+                Texture2D normalTexture = RuntimeTexture.CreateCircle(graphicsForm.GraphicsDevice, tileSize, tileSize, new Color(171, 171, 237, 255));
+                normalAnimation = new Animation(normalTexture, 1, 1, true);
             }
 
             //bounding box values are defined as local position for the world object and the boundingRectangle is the world position
@@ -214,7 +214,7 @@ namespace Paradigm
                 }
                 else
                 {
-                    sprite.Draw(gameTime, spriteBatch, worldPosition, SpriteEffects.None, new Color( (byte)255, (byte)255, (byte)255, (byte)100 ) );
+                    sprite.Draw(gameTime, spriteBatch, worldPosition, SpriteEffects.None, new Color(255, 255, 255, 100) );
                 }
             }
         }
@@ -229,7 +229,7 @@ namespace Paradigm
                 }
                 else
                 {
-                    normalSprite.Draw(gameTime, spriteBatch, worldPosition, SpriteEffects.None, new Color((byte)255, (byte)255, (byte)255, (byte)100));
+                    normalSprite.Draw(gameTime, spriteBatch, worldPosition, SpriteEffects.None, new Color(255, 255, 255, 100));
                 }
             }
         }

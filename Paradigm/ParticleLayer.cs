@@ -27,11 +27,11 @@ namespace Paradigm
 
             crossTexture = RuntimeTexture.CreateCross(graphicsDevice,
                 mainForm.MapTileSize, mainForm.MapTileSize, 
-                new Color((byte)0, (byte)0, (byte)255, (byte)100));
+                new Color(0, 0, 255, 100));
 
             circleTexture = RuntimeTexture.CreateCircle(graphicsDevice,
                 mainForm.MapTileSize, mainForm.MapTileSize, 
-                new Color((byte)0, (byte)0, (byte)0, (byte)100));
+                new Color(0, 0, 0, 100));
         }
 
         public void Add(ParticleEmitter emitter, Vector2 worldPosition, Vector2 tilePosition)

@@ -30,7 +30,7 @@ namespace Paradigm
                 if (tile.TerrainIndex > -1 && tile.TerrainIndex < terrainList.Count)
                 {
                     Color color = terrainList[tile.TerrainIndex].EditorColor;
-                    spriteBatch.Draw(tileTexture, tile.MapRectangle, new Color(color.R, color.G, color.B, (byte)100));
+                    spriteBatch.Draw(tileTexture, tile.MapRectangle, new Color(color.R, color.G, color.B, 100));
                 }
             }
         }
